@@ -1,0 +1,42 @@
+using UnityEngine;
+
+public class DirtyObject : MonoBehaviour
+{
+    /// <summary>
+    /// Starts true so the first Update always refreshes.
+    /// </summary>
+    protected bool mIsDirty = true;
+
+    public bool IsDirty
+    {
+        get { return mIsDirty; }
+        set
+        {
+            mIsDirty = value;
+        }
+    }
+
+    public void Dirty()
+    {
+        IsDirty = true;
+    }
+
+    protected virtual void OnDoRefresh()
+    {
+    }
+
+    protected virtual void SuperUpdate()
+    {
+        if (mIsDirty)
+        {
+            OnDoRefresh();
+            // Cleared after refreshing, so marking dirty inside OnDoRefresh is lost.
+            this.mIsDirty = false;
+        }
+    }
+
+    void Update()
+    {
+        SuperUpdate();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Spine {
+	/// <summary>
+	/// IConstraint extends this interface, so every constraint exposes Update.
+	/// </summary>
+	public interface IUpdatable {
+		void Update ();
+	}
+}
