@@ -3,7 +3,6 @@ using NewBieGuide;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using static NewBieGuide.GuidePipeline;
 
 /// <summary>
 /// Drives the tutorial battle locally: it builds the messages the server would send and feeds them

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 
 using DG.Tweening;
-using HttpLib;
 using MainLogic;
 
 public class HeroInfo : MonoBehaviour

@@ -14,6 +14,13 @@ public partial class ScrollItemTemplate {
 		ScrollItemTemplate d;
 		return msData.TryGetValue(b.ToString(), out d) ? d : null;
     }
+    /// <summary>
+    /// The table has no rows; the first call marks it filled.
+    /// </summary>
+    public static System.Collections.Generic.Dictionary<string, ScrollItemTemplate> Dic() {
+        msIsInit = true;
+        return msData;
+    }
 	protected static System.Collections.Generic.Dictionary<string, ScrollItemTemplate> msData = new System.Collections.Generic.Dictionary<string, ScrollItemTemplate>();
 	protected static bool msIsInit = false;
 }

@@ -540,5 +540,13 @@ namespace MainLogic
             objt.Load(bufferTmp);
             return objt;
         }
+
+        /// <summary>
+        /// The same copy with T taken from the argument, for Clone(this).
+        /// </summary>
+        public static IProtoObject Clone<T>(T obj) where T : IProtoObject, new()
+        {
+            return Clone<T>((IProtoObject)obj);
+        }
     }
 }

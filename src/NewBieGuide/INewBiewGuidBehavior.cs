@@ -10,7 +10,7 @@ namespace NewBieGuide
     /// </summary>
     public interface INewBiewGuidBehavior
     {
-        void PrepareScene(List<KeyValuePair<Position, int>> spellList, global::HeroConfig[] heroList);
+        void PrepareScene(List<KeyValuePair<Position, int>> spellList, HeroConfig[] heroList);
         /// <summary>
         /// defaultTargetHero is an optional nullable int and may be left out.
         /// </summary>

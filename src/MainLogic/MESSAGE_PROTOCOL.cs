@@ -2,7 +2,7 @@ using CyveNex;
 
 namespace MainLogic
 {
-	public enum UnNamedEnum
+	public enum MESSAGE_PROTOCOL
 	{
 		/// <summary>
 		/// Codes run from 14024 to 14068 with no gaps, so a new code goes after 14068 and no

@@ -1,0 +1,234 @@
+// Stand-in for Unity's vector types, with Unity's semantics (left-handed, y up, z forward).
+using System;
+using System.Globalization;
+
+namespace UnityEngine
+{
+    [Serializable]
+    public struct Vector2 : IEquatable<Vector2>
+    {
+        public float x, y;
+        public Vector2(float x, float y) { this.x = x; this.y = y; }
+        public float this[int i] { get { return i == 0 ? x : y; } set { if (i == 0) x = value; else y = value; } }
+        public static Vector2 zero { get { return new Vector2(0, 0); } }
+        public static Vector2 one { get { return new Vector2(1, 1); } }
+        public static Vector2 up { get { return new Vector2(0, 1); } }
+        public static Vector2 down { get { return new Vector2(0, -1); } }
+        public static Vector2 left { get { return new Vector2(-1, 0); } }
+        public static Vector2 right { get { return new Vector2(1, 0); } }
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+        public float sqrMagnitude { get { return x * x + y * y; } }
+        public Vector2 normalized { get { var m = magnitude; return m > 1e-5f ? this / m : zero; } }
+        public void Normalize() { this = normalized; }
+        public void Set(float nx, float ny) { x = nx; y = ny; }
+        public static float Dot(Vector2 a, Vector2 b) { return a.x * b.x + a.y * b.y; }
+        public static float Distance(Vector2 a, Vector2 b) { return (a - b).magnitude; }
+        public static Vector2 Lerp(Vector2 a, Vector2 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+        public static Vector2 LerpUnclamped(Vector2 a, Vector2 b, float t) { return a + (b - a) * t; }
+        public static Vector2 Scale(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
+        public static Vector2 Min(Vector2 a, Vector2 b) { return new Vector2(Math.Min(a.x, b.x), Math.Min(a.y, b.y)); }
+        public static Vector2 Max(Vector2 a, Vector2 b) { return new Vector2(Math.Max(a.x, b.x), Math.Max(a.y, b.y)); }
+        public static Vector2 ClampMagnitude(Vector2 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
+        public static Vector2 MoveTowards(Vector2 cur, Vector2 target, float maxDelta)
+        {
+            var d = target - cur; var m = d.magnitude;
+            return m <= maxDelta || m == 0 ? target : cur + d / m * maxDelta;
+        }
+        public static float Angle(Vector2 from, Vector2 to)
+        {
+            float den = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+            if (den < 1e-15f) return 0;
+            return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / den, -1, 1)) * Mathf.Rad2Deg;
+        }
+        public static float SignedAngle(Vector2 from, Vector2 to) { return Angle(from, to) * Math.Sign(from.x * to.y - from.y * to.x); }
+        public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
+        public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
+        public static Vector2 operator -(Vector2 a) { return new Vector2(-a.x, -a.y); }
+        public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
+        public static Vector2 operator *(float d, Vector2 a) { return new Vector2(a.x * d, a.y * d); }
+        public static Vector2 operator *(Vector2 a, Vector2 b) { return new Vector2(a.x * b.x, a.y * b.y); }
+        public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
+        public static Vector2 operator /(Vector2 a, Vector2 b) { return new Vector2(a.x / b.x, a.y / b.y); }
+        public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 1e-10f; }
+        public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
+        public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0); }
+        public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
+        public bool Equals(Vector2 o) { return x == o.x && y == o.y; }
+        public override bool Equals(object o) { return o is Vector2 v && Equals(v); }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
+        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1})", x, y); }
+        public string ToString(string f) { return "(" + x.ToString(f, CultureInfo.InvariantCulture) + ", " + y.ToString(f, CultureInfo.InvariantCulture) + ")"; }
+    }
+
+    [Serializable]
+    public struct Vector3 : IEquatable<Vector3>
+    {
+        public float x, y, z;
+        public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
+        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
+        public float this[int i]
+        {
+            get { return i == 0 ? x : i == 1 ? y : z; }
+            set { if (i == 0) x = value; else if (i == 1) y = value; else z = value; }
+        }
+        public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
+        public static Vector3 one { get { return new Vector3(1, 1, 1); } }
+        public static Vector3 up { get { return new Vector3(0, 1, 0); } }
+        public static Vector3 down { get { return new Vector3(0, -1, 0); } }
+        public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
+        public static Vector3 right { get { return new Vector3(1, 0, 0); } }
+        public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
+        public static Vector3 back { get { return new Vector3(0, 0, -1); } }
+        public static Vector3 positiveInfinity { get { return new Vector3(float.PositiveInfinity, float.PositiveInfinity, float.PositiveInfinity); } }
+        public static Vector3 negativeInfinity { get { return new Vector3(float.NegativeInfinity, float.NegativeInfinity, float.NegativeInfinity); } }
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
+        public float sqrMagnitude { get { return x * x + y * y + z * z; } }
+        public Vector3 normalized { get { return Normalize(this); } }
+        public static Vector3 Normalize(Vector3 v) { var m = v.magnitude; return m > 1e-5f ? v / m : zero; }
+        public void Normalize() { this = Normalize(this); }
+        public void Set(float nx, float ny, float nz) { x = nx; y = ny; z = nz; }
+        public static float Magnitude(Vector3 v) { return v.magnitude; }
+        public static float SqrMagnitude(Vector3 v) { return v.sqrMagnitude; }
+        public static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
+        public static Vector3 Cross(Vector3 a, Vector3 b) { return new Vector3(a.y * b.z - a.z * b.y, a.z * b.x - a.x * b.z, a.x * b.y - a.y * b.x); }
+        public static float Distance(Vector3 a, Vector3 b) { return (a - b).magnitude; }
+        public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+        public static Vector3 LerpUnclamped(Vector3 a, Vector3 b, float t) { return a + (b - a) * t; }
+        public static Vector3 Slerp(Vector3 a, Vector3 b, float t)
+        {
+            t = Mathf.Clamp01(t);
+            float ma = a.magnitude, mb = b.magnitude;
+            var q = Quaternion.Slerp(Quaternion.identity, Quaternion.FromToRotation(a, b), t);
+            return (q * a.normalized) * Mathf.Lerp(ma, mb, t);
+        }
+        public static Vector3 Scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
+        public void Scale(Vector3 s) { x *= s.x; y *= s.y; z *= s.z; }
+        public static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(Math.Min(a.x, b.x), Math.Min(a.y, b.y), Math.Min(a.z, b.z)); }
+        public static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(Math.Max(a.x, b.x), Math.Max(a.y, b.y), Math.Max(a.z, b.z)); }
+        public static Vector3 ClampMagnitude(Vector3 v, float max) { return v.sqrMagnitude > max * max ? v.normalized * max : v; }
+        public static Vector3 Project(Vector3 v, Vector3 n) { var d = Dot(n, n); return d < 1e-15f ? zero : n * Dot(v, n) / d; }
+        public static Vector3 ProjectOnPlane(Vector3 v, Vector3 n) { return v - Project(v, n); }
+        public static Vector3 Reflect(Vector3 d, Vector3 n) { return -2f * Dot(n, d) * n + d; }
+        public static float Angle(Vector3 from, Vector3 to)
+        {
+            float den = (float)Math.Sqrt(from.sqrMagnitude * to.sqrMagnitude);
+            if (den < 1e-15f) return 0;
+            return (float)Math.Acos(Mathf.Clamp(Dot(from, to) / den, -1, 1)) * Mathf.Rad2Deg;
+        }
+        public static float SignedAngle(Vector3 from, Vector3 to, Vector3 axis)
+        {
+            float a = Angle(from, to);
+            return Dot(axis, Cross(from, to)) < 0 ? -a : a;
+        }
+        public static Vector3 MoveTowards(Vector3 cur, Vector3 target, float maxDelta)
+        {
+            var d = target - cur; var m = d.magnitude;
+            return m <= maxDelta || m == 0 ? target : cur + d / m * maxDelta;
+        }
+        public static Vector3 RotateTowards(Vector3 current, Vector3 target, float maxRadians, float maxMagnitudeDelta)
+        {
+            float cm = current.magnitude, tm = target.magnitude;
+            if (cm < 1e-6f || tm < 1e-6f) return MoveTowards(current, target, maxMagnitudeDelta);
+            float angle = Angle(current, target) * Mathf.Deg2Rad;
+            float t = angle < 1e-6f ? 1 : Math.Min(1, maxRadians / angle);
+            var dir = Slerp(current / cm, target / tm, t).normalized;
+            return dir * Mathf.MoveTowards(cm, tm, maxMagnitudeDelta);
+        }
+        public static Vector3 SmoothDamp(Vector3 current, Vector3 target, ref Vector3 velocity, float smoothTime)
+        {
+            float vx = velocity.x, vy = velocity.y, vz = velocity.z;
+            var r = new Vector3(Mathf.SmoothDamp(current.x, target.x, ref vx, smoothTime), Mathf.SmoothDamp(current.y, target.y, ref vy, smoothTime), Mathf.SmoothDamp(current.z, target.z, ref vz, smoothTime));
+            velocity = new Vector3(vx, vy, vz);
+            return r;
+        }
+        public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
+        public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
+        public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
+        public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
+        public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
+        public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).sqrMagnitude < 1e-10f; }
+        public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
+        public bool Equals(Vector3 o) { return x == o.x && y == o.y && z == o.z; }
+        public override bool Equals(object o) { return o is Vector3 v && Equals(v); }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2); }
+        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1})", x, y, z); }
+        public string ToString(string f) { return "(" + x.ToString(f, CultureInfo.InvariantCulture) + ", " + y.ToString(f, CultureInfo.InvariantCulture) + ", " + z.ToString(f, CultureInfo.InvariantCulture) + ")"; }
+    }
+
+    [Serializable]
+    public struct Vector4 : IEquatable<Vector4>
+    {
+        public float x, y, z, w;
+        public Vector4(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+        public Vector4(float x, float y, float z) : this(x, y, z, 0) { }
+        public float this[int i]
+        {
+            get { return i == 0 ? x : i == 1 ? y : i == 2 ? z : w; }
+            set { if (i == 0) x = value; else if (i == 1) y = value; else if (i == 2) z = value; else w = value; }
+        }
+        public static Vector4 zero { get { return new Vector4(0, 0, 0, 0); } }
+        public static Vector4 one { get { return new Vector4(1, 1, 1, 1); } }
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y + z * z + w * w); } }
+        public float sqrMagnitude { get { return x * x + y * y + z * z + w * w; } }
+        public static float Dot(Vector4 a, Vector4 b) { return a.x * b.x + a.y * b.y + a.z * b.z + a.w * b.w; }
+        public static Vector4 Lerp(Vector4 a, Vector4 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
+        public static Vector4 operator +(Vector4 a, Vector4 b) { return new Vector4(a.x + b.x, a.y + b.y, a.z + b.z, a.w + b.w); }
+        public static Vector4 operator -(Vector4 a, Vector4 b) { return new Vector4(a.x - b.x, a.y - b.y, a.z - b.z, a.w - b.w); }
+        public static Vector4 operator *(Vector4 a, float d) { return new Vector4(a.x * d, a.y * d, a.z * d, a.w * d); }
+        public static Vector4 operator /(Vector4 a, float d) { return new Vector4(a.x / d, a.y / d, a.z / d, a.w / d); }
+        public static bool operator ==(Vector4 a, Vector4 b) { return (a - b).sqrMagnitude < 1e-10f; }
+        public static bool operator !=(Vector4 a, Vector4 b) { return !(a == b); }
+        public static implicit operator Vector4(Vector3 v) { return new Vector4(v.x, v.y, v.z, 0); }
+        public static implicit operator Vector3(Vector4 v) { return new Vector3(v.x, v.y, v.z); }
+        public static implicit operator Vector4(Vector2 v) { return new Vector4(v.x, v.y, 0, 0); }
+        public static implicit operator Vector2(Vector4 v) { return new Vector2(v.x, v.y); }
+        public bool Equals(Vector4 o) { return x == o.x && y == o.y && z == o.z && w == o.w; }
+        public override bool Equals(object o) { return o is Vector4 v && Equals(v); }
+        public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
+        public override string ToString() { return string.Format(CultureInfo.InvariantCulture, "({0:F1}, {1:F1}, {2:F1}, {3:F1})", x, y, z, w); }
+    }
+
+    [Serializable]
+    public struct Vector2Int : IEquatable<Vector2Int>
+    {
+        public int x, y;
+        public Vector2Int(int x, int y) { this.x = x; this.y = y; }
+        public int this[int i] { get { return i == 0 ? x : y; } set { if (i == 0) x = value; else y = value; } }
+        public static Vector2Int zero { get { return new Vector2Int(0, 0); } }
+        public static Vector2Int one { get { return new Vector2Int(1, 1); } }
+        public static Vector2Int up { get { return new Vector2Int(0, 1); } }
+        public static Vector2Int down { get { return new Vector2Int(0, -1); } }
+        public static Vector2Int left { get { return new Vector2Int(-1, 0); } }
+        public static Vector2Int right { get { return new Vector2Int(1, 0); } }
+        public float magnitude { get { return (float)Math.Sqrt(x * x + y * y); } }
+        public int sqrMagnitude { get { return x * x + y * y; } }
+        public void Set(int a, int b) { x = a; y = b; }
+        public static float Distance(Vector2Int a, Vector2Int b) { return (a - b).magnitude; }
+        public static Vector2Int operator +(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x + b.x, a.y + b.y); }
+        public static Vector2Int operator -(Vector2Int a, Vector2Int b) { return new Vector2Int(a.x - b.x, a.y - b.y); }
+        public static Vector2Int operator *(Vector2Int a, int d) { return new Vector2Int(a.x * d, a.y * d); }
+        public static bool operator ==(Vector2Int a, Vector2Int b) { return a.x == b.x && a.y == b.y; }
+        public static bool operator !=(Vector2Int a, Vector2Int b) { return !(a == b); }
+        public static implicit operator Vector2(Vector2Int v) { return new Vector2(v.x, v.y); }
+        public bool Equals(Vector2Int o) { return this == o; }
+        public override bool Equals(object o) { return o is Vector2Int v && this == v; }
+        public override int GetHashCode() { return x ^ (y << 2); }
+        public override string ToString() { return "(" + x + ", " + y + ")"; }
+    }
+
+    [Serializable]
+    public struct Vector3Int : IEquatable<Vector3Int>
+    {
+        public int x, y, z;
+        public Vector3Int(int x, int y, int z) { this.x = x; this.y = y; this.z = z; }
+        public static Vector3Int zero { get { return new Vector3Int(0, 0, 0); } }
+        public static bool operator ==(Vector3Int a, Vector3Int b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
+        public static bool operator !=(Vector3Int a, Vector3Int b) { return !(a == b); }
+        public static implicit operator Vector3(Vector3Int v) { return new Vector3(v.x, v.y, v.z); }
+        public bool Equals(Vector3Int o) { return this == o; }
+        public override bool Equals(object o) { return o is Vector3Int v && this == v; }
+        public override int GetHashCode() { return x ^ (y << 2) ^ (z >> 2); }
+        public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
+    }
+}
