@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.Events;
 
 using UpArpuAds.Api;
-using UpArpuAds.UnityMessage;
 using Debug = UnityEngine.Debug;
 using UpArpuAds.ThirdParty.MiniJSON;
 using System;

@@ -97,7 +97,7 @@ public class HeroListLayer : LobbyEventUI
     void InitData()
     {
         m_lobby =  MainLogic.MLFramework.Lobby;
-        if (AppConfig.language == ELanguage.EN)
+        if (AppConfig.language == AppConfig.Language.English)
         {
             descArry = descArryEN;
         }

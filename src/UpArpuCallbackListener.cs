@@ -1,6 +1,5 @@
 using UnityEngine;
 using UpArpuAds.Api;
-using UpArpuAds.UnityMessage;
 
 class UpArpuCallbackListener: UpArpuRewardedVideoListener
 {

@@ -47,6 +47,8 @@ namespace UnityEngine
         internal virtual string Describe() { return null; }
         /// <summary>Engine hook: called once a frame for built-in components that need ticking.</summary>
         internal virtual void EngineUpdate() { }
+        /// <summary>Engine hook: called when the component wakes, before its Awake message.</summary>
+        internal virtual void EngineAwake() { }
         internal virtual bool NeedsEngineUpdate { get { return false; } }
     }
 

@@ -131,6 +131,7 @@ namespace UnityEngine
             {
                 c.m_awoken = true;
                 s_live.Add(c);
+                Guard(c.EngineAwake);
                 if (c is MonoBehaviour) Send(c, "Awake");
                 if (c.m_destroyed || !c.gameObject.activeInHierarchy) return;
             }

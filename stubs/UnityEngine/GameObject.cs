@@ -76,8 +76,10 @@ namespace UnityEngine
                 return m_transform;
             }
             var c = Engine.CreateComponent(type);
+            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
+                foreach (var req in new[] { r.m_Type0, r.m_Type1 })
+                    if (req != null && GetComponent(req) == null && !(req == typeof(RectTransform) && m_transform is RectTransform)) AddComponent(req);
             Attach(c);
-            foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true)) { }
             if (activeInHierarchy) Engine.Awaken(c);
             return c;
         }

@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 namespace StandIn
@@ -22,10 +23,6 @@ namespace StandIn
         static readonly Stopwatch s_clock = Stopwatch.StartNew();
         static double s_nextFrameAt;
         static bool s_hooked;
-        /// <summary>Reports from UI and other modules, for "click" to fail loudly.</summary>
-        internal static Func<GameObject, bool> Clicker;
-        internal static Func<GameObject, string, bool> Typer;
-        internal static Func<Vector2, bool> PointerOverUI;
 
         public static float Time { get { return UnityEngine.Time.time; } }
         public static bool QuitRequested { get { return UnityEngine.Application.QuitRequested; } }
@@ -39,6 +36,7 @@ namespace StandIn
                 UnityEngine.Debug.Logged += (t, s) => { lock (Log) Log.Add((t == LogType.Log ? "" : "[" + t + "] ") + s); };
             }
             Engine.Reset();
+            DG.Tweening.DOTween.Reset();
             SceneManager.Reset();
             lock (Log) Log.Clear();
             UnityEngine.Application.QuitRequested = false;
@@ -85,15 +83,34 @@ namespace StandIn
         }
         public static bool Exists(string path) { return Find(path) != null; }
 
+        /// <summary>A click on the object as the event system gives it: down, up and click to the handlers above it.</summary>
         public static void Click(string path)
         {
             var go = Find(path) ?? throw new InvalidOperationException("No active object " + path);
-            if (Clicker == null || !Clicker(go)) throw new InvalidOperationException(path + " takes no click");
+            for (var p = go.transform; p != null; p = p.parent)
+                foreach (var g in p.GetComponents<CanvasGroup>())
+                    if (g.enabled && !g.blocksRaycasts) throw new InvalidOperationException(path + " does not take clicks now");
+            var handler = ExecuteEvents.GetEventHandler<IPointerClickHandler>(go) ?? throw new InvalidOperationException(path + " takes no click");
+            var rt = go.transform as RectTransform;
+            var data = new PointerEventData(EventSystem.current)
+            {
+                position = rt != null ? UIRaycast.ScreenCenter(rt) : Vector2.zero,
+                pointerCurrentRaycast = new RaycastResult { gameObject = go },
+                rawPointerPress = go,
+                eligibleForClick = true,
+            };
+            data.pointerPressRaycast = data.pointerCurrentRaycast;
+            data.pressPosition = data.position;
+            data.pointerPress = ExecuteEvents.ExecuteHierarchy(go, data, ExecuteEvents.pointerDownHandler) ?? handler;
+            ExecuteEvents.Execute(data.pointerPress, data, ExecuteEvents.pointerUpHandler);
+            ExecuteEvents.Execute(handler, data, ExecuteEvents.pointerClickHandler);
         }
+        /// <summary>Typing into an input field: its text changes, then the edit ends.</summary>
         public static void Type(string path, string text)
         {
             var go = Find(path) ?? throw new InvalidOperationException("No active object " + path);
-            if (Typer == null || !Typer(go, text)) throw new InvalidOperationException(path + " takes no text");
+            var field = go.GetComponent<UnityEngine.UI.InputField>() ?? throw new InvalidOperationException(path + " takes no text");
+            field.TypeText(text);
         }
         /// <summary>A finger down at a screen point for one frame and up the next, as a tap on a phone.</summary>
         public static void Tap(float x, float y)
@@ -108,21 +125,16 @@ namespace StandIn
         public static void Drag(float x0, float y0, float x1, float y1, int steps = 5)
         {
             Input.SetPointer(new Vector2(x0, y0), TouchPhase.Began);
-            DragHook?.Invoke(0, new Vector2(x0, y0));
             Frame();
             for (int i = 1; i <= steps; i++)
             {
                 var p = Vector2.Lerp(new Vector2(x0, y0), new Vector2(x1, y1), i / (float)steps);
                 Input.SetPointer(p, TouchPhase.Moved);
-                DragHook?.Invoke(1, p);
                 Frame();
             }
             Input.SetPointer(new Vector2(x1, y1), TouchPhase.Ended);
-            DragHook?.Invoke(2, new Vector2(x1, y1));
             Frame();
         }
-        /// <summary>Set by the UI module: 0 down, 1 move, 2 up at a screen point.</summary>
-        internal static Action<int, Vector2> DragHook;
 
         /// <summary>The active objects, indented by depth, with what their components show.</summary>
         public static string Screen()
