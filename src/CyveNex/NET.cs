@@ -279,10 +279,17 @@ namespace CyveNex
         void ConnectServerCallback(IAsyncResult ar)
         {
             // Only logs and calls EndConnect; success is detected by CheckConnectOp polling
-            // connectResult.IsCompleted.
-            Socket handler = connectResult.AsyncState as Socket;
-            NetDebuger.Log(ar + "," + connectResult.IsCompleted + "," + handler.Connected);
-            handler.EndConnect(connectResult);
+            // connectResult.IsCompleted. A refused connect throws here, on a pool thread.
+            Socket handler = ar.AsyncState as Socket;
+            NetDebuger.Log(ar + "," + ar.IsCompleted + "," + handler.Connected);
+            try
+            {
+                handler.EndConnect(ar);
+            }
+            catch (SocketException e)
+            {
+                NetDebuger.Log(e.Message);
+            }
         }
 
         /// <summary>
