@@ -25,7 +25,7 @@ public class MessageBox : MonoBehaviour {
 		if (onBtn1 != null)
 			btn1.onClick.AddListener (onBtn1);
 		
-		btn1.GetComponentInChildren<Text> ().text = str1;
+		btn1.GetComponentInChildren<Text> (true).text = str1;
 		
 		var btn2 = transform.Find ("Buttons/Cancel").GetComponent<Button> ();
 		// Without onBtn2 the second button is hidden, giving a one-button box.
@@ -38,7 +38,7 @@ public class MessageBox : MonoBehaviour {
 			
 			btn2.onClick.AddListener (onBtn2);
 			
-			btn2.GetComponentInChildren<Text> ().text = str2;
+			btn2.GetComponentInChildren<Text> (true).text = str2;
 		} else {
 			btn2.gameObject.SetActive (false);
 		}
