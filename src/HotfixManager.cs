@@ -18,7 +18,7 @@ public class HotfixManager : MonoBehaviour
         LuaEnv luaenv = new LuaEnv();
         
         XmlDocument Test = new XmlDocument();
-        TextAsset textAsset = null;
+        TextAsset textAsset = Resources.Load<TextAsset>("Hotfix");
         XmlReader reader = XmlReader.Create(new StringReader(textAsset.text));
         Test.Load(reader);
         string HotLu = string.Empty;

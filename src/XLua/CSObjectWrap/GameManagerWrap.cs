@@ -41,7 +41,8 @@ namespace XLua.CSObjectWrap
                 // error.
                 if (XLua.LuaDLL.Lua.lua_gettop(L) == 1)
                 {
-                    GameManager gameManager = new GameManager();
+                    // A MonoBehaviour made with new has no GameObject to run StartGame's coroutine on.
+                    GameManager gameManager = MonoSingleton<GameManager>.Instance;
                     objectTranslator.Push(L, gameManager);
                     // One result, the new instance pushed above.
                     return 1;
