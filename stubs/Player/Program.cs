@@ -1,6 +1,8 @@
 // The player program: dotnet run --project stubs/Player -- [Scene] [--data <folder>]. Reads input lines from standard input.
 using System;
 using System.Collections.Concurrent;
+using System.Globalization;
+using System.Linq;
 using System.Threading;
 using StandIn;
 
@@ -22,6 +24,7 @@ static class Program
             while ((l = Console.ReadLine()) != null) lines.Add(l);
             lines.CompleteAdding();
         }) { IsBackground = true }.Start();
+        Player.Commands["lua"] = Lua;
         Player.Start(scene, data);
         while (!Player.QuitRequested)
         {
@@ -39,5 +42,20 @@ static class Program
             Player.Frame();
         }
         return 0;
+    }
+
+    /// <summary>The host app's call into the game's Lua: runs the chunk in XLuaManager's env, prints what it returns or its error.</summary>
+    static string Lua(string chunk)
+    {
+        try
+        {
+            var results = MonoSingleton<XLuaManager>.Instance.luaEnv.DoString(chunk, "lua");
+            if (results == null || results.Length == 0) return null;
+            return string.Join("\t", results.Select(r => r == null ? "nil" : r is bool b ? (b ? "true" : "false") : Convert.ToString(r, CultureInfo.InvariantCulture))) + "\n";
+        }
+        catch (Exception e)
+        {
+            return "! " + e.Message + (e.InnerException != null ? ": " + e.InnerException.Message : "") + "\n";
+        }
     }
 }
