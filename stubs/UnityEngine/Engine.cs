@@ -25,7 +25,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            foreach (var r in s_roots.ToArray()) DestroyNow(r);
+            for (int i = 0; i < 5 && s_roots.Count > 0; i++)
+                foreach (var r in s_roots.ToArray()) DestroyNow(r);
             s_roots.Clear(); s_live.Clear(); s_pendingStart.Clear(); s_coroutines.Clear(); s_pendingDestroy.Clear();
             s_invokes.Clear(); s_timers.Clear(); s_sceneWork = null;
             Time.Reset();

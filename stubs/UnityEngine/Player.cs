@@ -35,15 +35,21 @@ namespace StandIn
                 s_hooked = true;
                 UnityEngine.Debug.Logged += (t, s) => { lock (Log) Log.Add((t == LogType.Log ? "" : "[" + t + "] ") + s); };
             }
-            Engine.Reset();
-            DG.Tweening.DOTween.Reset();
-            SceneManager.Reset();
+            Stop();
             lock (Log) Log.Clear();
             UnityEngine.Application.QuitRequested = false;
             if (dataFolder != null) UnityEngine.Application.DataFolder = dataFolder;
             SceneManager.LoadNow(scene, LoadSceneMode.Single);
             s_nextFrameAt = s_clock.Elapsed.TotalSeconds;
             Frame();
+        }
+
+        /// <summary>Ends the running game: every object is destroyed (OnDestroy runs), tweens and scenes are dropped.</summary>
+        public static void Stop()
+        {
+            Engine.Reset();
+            DG.Tweening.DOTween.Reset();
+            SceneManager.Reset();
         }
 
         /// <summary>Runs one frame, paced against the real clock by Pace.</summary>

@@ -20,7 +20,7 @@ namespace Game.Tests
             Assert.True(Player.Exists("UIRoot/HoldOn"));
             Assert.False(Player.Find(Login + "/Button_login").GetComponent<UnityEngine.UI.Button>().interactable);
 
-            var ok = Player.WaitUntil(() => Player.Exists("UIRoot/MessageBox(Clone)"), 30); if (!ok) System.IO.File.WriteAllLines("/tmp/loginlog.txt", Player.Log); Assert.True(ok);
+            Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/MessageBox(Clone)"), 30));
             Assert.Equal("Can't reach the server. Check the network and try again.", Scene.Text("UIRoot/MessageBox(Clone)/Text"));
             Assert.Equal(6, Player.Log.Count(l => l.Contains("尝试自动重连")));
             Player.Click("UIRoot/MessageBox(Clone)/Buttons/Sure");

@@ -19,6 +19,7 @@ namespace Game.Tests
         {
             var data = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
             Player.Pace = pace;
+            Player.Stop();
             StaticState.Restore();
             Player.Start(scene, data);
             return data;
