@@ -10,7 +10,7 @@ static class Program
 {
     static int Main(string[] args)
     {
-        string scene = "GameLaunch", data = null;
+        string scene = "LobbyScene", data = null;
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
