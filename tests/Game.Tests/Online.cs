@@ -1,0 +1,52 @@
+using System;
+using MainLogic;
+using StandIn;
+using Xunit;
+
+namespace Game.Tests
+{
+    /// <summary>The game server stand-in on a free port of this machine, shared by a test class.</summary>
+    public sealed class ServerFixture : IDisposable
+    {
+        public readonly GameServer.Server Server;
+        public const double Speed = 4;
+        public ServerFixture()
+        {
+            Server = new GameServer.Server(0, Speed, 0);
+            Server.Start();
+        }
+        public void Dispose() { Player.Stop(); Server.Stop(); }
+    }
+
+    /// <summary>Logging in from the login screen as a player does.</summary>
+    static class Online
+    {
+        /// <summary>Real time runs at the server's speed, so the client's timers and the server's agree.</summary>
+        public const double Pace = 1.0 / ServerFixture.Speed;
+        const string Debug = "UIRoot/Panel_login/DebugUI";
+
+        public static void Login(ServerFixture f, string key)
+        {
+            Player.Type(Debug + "/InputField_loginKey", key);
+            Player.Type(Debug + "/InputField_serverHost", "127.0.0.1");
+            Player.Type(Debug + "/InputField_serverPort", f.Server.Port.ToString());
+            Player.Click("UIRoot/Panel_login/Button_login");
+            Assert.True(Player.WaitUntil(() => MLFramework.Lobby.LobbyData?.master != null, 20), "no login answer");
+        }
+
+        /// <summary>A player whose practice is done, in the lobby: the tutorial's last request made once, then a login.</summary>
+        public static void ReturningPlayer(ServerFixture f, string key)
+        {
+            Scene.Start("LobbyScene", Pace);
+            Login(f, key);
+            if (!MLFramework.Lobby.LobbyData.master.isPractiseDone)
+            {
+                MLFramework.Lobby.ReqFinishNewbieTask();
+                Assert.True(Player.WaitUntil(() => MLFramework.Lobby.LobbyData.master.isPractiseDone, 10));
+                Scene.Start("LobbyScene", Pace);
+                Login(f, key);
+            }
+            Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/Panel_lobby"), 10), "no lobby");
+        }
+    }
+}
