@@ -1,6 +1,7 @@
 // Stand-in for the game server's launcher: dotnet run --project stubs/GameServer -- <port> [--speed N] [--http <port>].
 using System;
 using System.Globalization;
+using System.Runtime.InteropServices;
 using System.Threading;
 
 namespace GameServer
@@ -20,7 +21,8 @@ namespace GameServer
             var server = new Server(port, speed, http);
             server.Start();
             var done = new ManualResetEventSlim();
-            Console.CancelKeyPress += (s, e) => { e.Cancel = true; done.Set(); };
+            using var onInt = PosixSignalRegistration.Create(PosixSignal.SIGINT, c => { c.Cancel = true; done.Set(); });
+            using var onTerm = PosixSignalRegistration.Create(PosixSignal.SIGTERM, c => { c.Cancel = true; done.Set(); });
             done.Wait();
             server.Stop();
             return 0;
