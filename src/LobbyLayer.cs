@@ -245,7 +245,7 @@ public class LobbyLayer : LobbyEventUI
         int boxCount = medal / MAX_MEDAL;
         var spot = transform.Find("TreasureBox/Spot");
         spot.gameObject.SetActive(boxCount > 0);
-        Text spotText = spot.GetComponentInChildren<Text>();
+        Text spotText = spot.GetComponentInChildren<Text>(true);
         spotText.text = Convert.ToString(boxCount);
 
         var boxImg = transform.Find("TreasureBox/Button");

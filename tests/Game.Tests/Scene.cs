@@ -26,6 +26,17 @@ namespace Game.Tests
         }
 
         public static string Text(string path) { return Player.Find(path).GetComponent<UnityEngine.UI.Text>().text; }
+        public static string Sprite(string path) { return Player.Find(path).GetComponent<UnityEngine.UI.Image>().sprite?.name; }
+
+        /// <summary>The text of the toast shown last (toasts are pooled under UIRoot).</summary>
+        public static string LastToast()
+        {
+            var root = Player.Find("UIRoot").transform;
+            string text = null;
+            foreach (UnityEngine.Transform t in root)
+                if (t.name == "toast(Clone)" && t.gameObject.activeSelf) text = t.Find("Text").GetComponent<UnityEngine.UI.Text>().text;
+            return text;
+        }
     }
 
     /// <summary>
