@@ -65,6 +65,8 @@ namespace GameServer
         public HeroDef Hero(int id) => Heroes.Find(h => h.id == id);
 
         /// <summary>Walks up from the program's folder (then from the working folder) to the one holding src/.</summary>
+        internal static string Dir { get { return s_dir ?? (s_dir = FindConfigDir()); } }
+        static string s_dir;
         static string FindConfigDir()
         {
             foreach (string start in new[] { AppContext.BaseDirectory, Environment.CurrentDirectory })

@@ -1,6 +1,8 @@
-// Stand-in for the game's server: one TCP port on 127.0.0.1 speaking the client's framing, plus app_config.json over HTTP.
+// Stand-in for the game's server: one TCP port on 127.0.0.1 speaking the client's framing, plus app_config.json and the hot update over HTTP.
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text;
@@ -185,7 +187,10 @@ namespace GameServer
             }
         }
 
-        /// <summary>Answers app_config.json (at any path ending in that name) with this server's address; 404 otherwise.</summary>
+        /// <summary>
+        /// Answers app_config.json (at any path ending in that name) with this server's address, and the hot update:
+        /// files.txt lists the config tables and each is served by its name; 404 otherwise.
+        /// </summary>
         async Task HttpLoop()
         {
             while (!stop.IsCancellationRequested)
@@ -214,11 +219,14 @@ namespace GameServer
                     }
                     string[] first = head.ToString().Split("\r\n")[0].Split(' ');
                     string path = first.Length > 1 ? first[1].Split('?')[0] : "";
-                    bool ok = path.EndsWith("app_config.json");
-                    string body = ok ? "{\"sL\":[{\"a\":\"127.0.0.1\",\"p\":" + Port + "}]}" : "not found";
-                    byte[] bytes = Encoding.UTF8.GetBytes(body);
+                    string name = path.Substring(path.LastIndexOf('/') + 1);
+                    string file = Path.Combine(Configs.Dir, name);
+                    bool ok = path.EndsWith("app_config.json") || name == "files.txt" || (name.Length > 0 && File.Exists(file));
+                    byte[] bytes = path.EndsWith("app_config.json") ? Encoding.UTF8.GetBytes("{\"sL\":[{\"a\":\"127.0.0.1\",\"p\":" + Port + "}]}")
+                        : name == "files.txt" ? Encoding.UTF8.GetBytes(string.Join("\n", Directory.GetFiles(Configs.Dir).Select(Path.GetFileName).OrderBy(x => x)))
+                        : ok ? File.ReadAllBytes(file) : Encoding.UTF8.GetBytes("not found");
                     string status = ok ? "200 OK" : "404 Not Found";
-                    string type = ok ? "application/json" : "text/plain";
+                    string type = path.EndsWith(".json") ? "application/json" : "text/plain";
                     byte[] hdr = Encoding.ASCII.GetBytes($"HTTP/1.1 {status}\r\nContent-Type: {type}\r\nContent-Length: {bytes.Length}\r\nConnection: close\r\n\r\n");
                     stream.Write(hdr, 0, hdr.Length);
                     stream.Write(bytes, 0, bytes.Length);

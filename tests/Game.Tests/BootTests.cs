@@ -23,6 +23,20 @@ namespace Game.Tests
             Assert.True(Player.Exists("GameLaunch(Clone)"));
         }
 
+        [Fact]
+        public void TheTestHarnessDownloadsTheHotUpdateThenOpensTheTestScene()
+        {
+            using (var f = new ServerFixture())
+            {
+                Scene.Start("GameLaunch", Online.Pace);
+                PlayerPrefs.SetString("UpdateHost", "127.0.0.1:" + f.Server.HttpPort);
+                global::Test.GOGOGO();
+                Assert.True(Player.WaitUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "TestScene", 20));
+                Assert.True(System.IO.File.Exists(System.IO.Path.Combine(Application.persistentDataPath, "LoginAward.json")));
+                Assert.Contains(Player.Log, l => l == "Updated heroAttriEN.json");
+            }
+        }
+
         /// <summary>Every message class writes and reads back the same bytes, nested lists and enums included.</summary>
         [Fact]
         public void EveryProtocolMessageRoundTripsThroughItsWireForm()
