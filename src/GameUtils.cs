@@ -557,12 +557,11 @@ public class GameUtils
 
     public static void RandomSort<T>(List<T> values)
     {
-        // Swaps each position with a random later one. Lists with fewer than three elements are
-        // left unchanged.
-        for (int i = 0; i < values.Count - 2; ++i)
+        // Swaps each position with itself or a random later one, so every order is equally likely.
+        for (int i = 0; i < values.Count - 1; ++i)
         {
             int id0 = i;
-            int id1 = UnityEngine.Random.Range(i + 1, values.Count);
+            int id1 = UnityEngine.Random.Range(i, values.Count);
             T tmp = values[id0];
             values[id0] = values[id1];
             values[id1] = tmp;
@@ -573,11 +572,11 @@ public class GameUtils
     {
         List<int> rand = new List<int>();
 
-        // When count is not below max, only max - 1 values are drawn. The result is sorted
+        // When count is not below max, all max values are drawn. The result is sorted
         // ascending, not in draw order.
         if (max <= count)
         {
-            count = max - 1;
+            count = max;
         }
 
         for (int i = 0; i < count; ++i)
