@@ -190,6 +190,7 @@ namespace UnityEngine
             if (ext == ".mat") return type.IsAssignableFrom(typeof(Material)) ? new Material(Shader.Find(File.ReadAllText(file).Trim())) : null;
             if (ext == ".shader") return type.IsAssignableFrom(typeof(Shader)) ? Shader.Find(File.ReadAllText(file).Trim()) : null;
             if (ext == ".ttf" || ext == ".otf" || ext == ".fontsettings") return type.IsAssignableFrom(typeof(Font)) ? new Font() : null;
+            if (ext == ".obj") return type.IsAssignableFrom(typeof(Mesh)) ? MeshFile.Load(file) : null;
             if (ext == ".anim") return type.IsAssignableFrom(typeof(AnimationClip)) ? new AnimationClip() : null;
             if (ext == ".spriteatlas") return U2D.SpriteAtlas.Load(file, type);
             if (Loaders.TryGetValue(ext, out var loader)) return loader(file, type);

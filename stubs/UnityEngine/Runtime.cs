@@ -293,7 +293,7 @@ namespace UnityEngine
     {
         int m_Mask;
         public int value { get { return m_Mask; } set { m_Mask = value; } }
-        static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI" };
+        static readonly string[] s_names = { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "", "Player" };
         public static string LayerToName(int layer) { return layer >= 0 && layer < s_names.Length ? s_names[layer] : ""; }
         public static int NameToLayer(string name) { return Array.IndexOf(s_names, name); }
         public static int GetMask(params string[] names)
