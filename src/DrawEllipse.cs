@@ -32,7 +32,7 @@ public class DrawEllipse : MonoBehaviour
     {
         // Count must exceed 1; with Count 150 each step is 2.792527/149.
         var leaveCross = 2.792527f / (Count - 1);//平均分割夹角所占的角度
-        var position = 0.17453294f / (Count - 1);
+        var position = 0.17453294f - leaveCross;
         var pos = Vector3.zero;
 
         List<Vector3> list = new List<Vector3>();
@@ -56,7 +56,7 @@ public class DrawEllipse : MonoBehaviour
     public List<Vector3> GetLocalPoints()
     {
         var leaveCross = 2.792527f / (Count - 1);//平均分割夹角所占的角度
-        var position = 0.17453294f / (Count - 1);
+        var position = 0.17453294f - leaveCross;
         var pos = Vector3.zero;
 
         List<Vector3> list = new List<Vector3>();

@@ -285,6 +285,7 @@ public class Painter : MonoBehaviour {
         //从 RenderTexture 读取像素
         texture.ReadPixels(new Rect(0, 0, renderTexture.width, renderTexture.height), 0, 0);
         texture.Apply();
+        File.WriteAllBytes(Application.persistentDataPath + "/" + textureName, texture.EncodeToPNG());
     }
 
     /// <summary>

@@ -22,6 +22,7 @@ namespace MainLogic
 	    void NetTick()
 	    {
 	        CyveNex.NETManager.instance.Tick();
+	        MLFramework.GetInstance().Task.Tick();
 	    }
 		
 		/// <summary>
