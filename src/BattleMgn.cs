@@ -2193,10 +2193,10 @@ public class BattleMgn : MonoBehaviour
                 HeroAttribute attr = playerInfo.HeroAttribute;
                 if(attr.Died)
                 {
-                    GameObject obj = GetPlayerByUserID(playerInfos[i].id);
-                    if(obj)
+                    GameObject hero = GetPlayerByUserID(playerInfos[i].id);
+                    if(hero)
                     {
-                        obj.GetComponent<PlayerController>().SetHide(false);
+                        hero.GetComponent<PlayerController>().SetHide(false);
                     }
                 }
             }

@@ -1,0 +1,8 @@
+// Stand-in for ETFX's projectile script: the projectile flies on its Rigidbody and goes once it reaches endPos.
+using UnityEngine;
+
+public class ETFXProjectileScript : MonoBehaviour
+{
+    public Vector3 endPos;
+    void Update() { if (Vector3.Dot(endPos - transform.position, transform.forward) <= 0) Destroy(gameObject); }
+}
