@@ -11,15 +11,16 @@ namespace UnityEngine.Events
     public delegate void UnityAction<T0, T1, T2, T3>(T0 arg0, T1 arg1, T2 arg2, T3 arg3);
 
     [Serializable]
-    public abstract class UnityEventBase
+    public abstract partial class UnityEventBase
     {
         [NonSerialized] internal readonly List<Delegate> m_listeners = new List<Delegate>();
         public void RemoveAllListeners() { m_listeners.Clear(); }
-        public int GetPersistentEventCount() { return 0; }
+        public int GetPersistentEventCount() { return m_PersistentCalls.Length; }
         protected void Add(Delegate d) { if (d != null) m_listeners.Add(d); }
         protected void Remove(Delegate d) { m_listeners.Remove(d); }
         protected void Fire(params object[] args)
         {
+            InvokePersistent();
             foreach (var d in m_listeners.ToArray())
             {
                 try { d.DynamicInvoke(args); }

@@ -151,6 +151,7 @@ namespace StandIn
             sb.Append(' ', depth * 2).Append(t.name);
             var d = string.Join(" ", parts);
             if (d.Length > 0) sb.Append("  ").Append(d);
+            if (!(t is RectTransform) && t.localPosition != Vector3.zero) sb.Append("  pos=").Append(t.position);
             sb.Append('\n');
             foreach (var c in t.m_children) Print(c, depth + 1, sb);
         }
