@@ -468,6 +468,7 @@ public class BattleMgn : MonoBehaviour
                 // Heroes start in row 0 at columns 1, 3, 5 and so on, two tiles apart.
                 Vector3 pos = tileTool.GetTileCenterPos(i * 2 + 1, 0);
                 players[i].transform.position = pos;
+                players[i].GetComponent<PlayerController>().TilePos = new Vector2Int(i * 2 + 1, 0);
 
                 if (players[i].GetComponent<PlayerController>().UserID == masterID)
                 {
@@ -1246,8 +1247,8 @@ public class BattleMgn : MonoBehaviour
         }
 
         // Once a round is running and the queue has drained, stage 0 queues a jump phase and stage
-        // 1 queues one attacker's turn per drain. The stage drops back to jumping when
-        // simulateBattlePlayerIndex reaches 5, which ties the loop to six hero slots.
+        // 1 queues one attacker's turn per drain. The stage drops back to jumping once every
+        // slot has had its turn.
         if (roundBegin)
         {
             if (battleCmds.Count == 0)
@@ -1265,7 +1266,7 @@ public class BattleMgn : MonoBehaviour
                     // SimulateBattle returns without advancing the index when it queues a
                     // collision, so the stage cannot flip to jumping in the middle of a collision
                     // step.
-                    if (simulateBattlePlayerIndex == 5)
+                    if (simulateBattlePlayerIndex >= players.Length)
                     {
                         simulateStage = 0;
                     }
@@ -1386,6 +1387,7 @@ public class BattleMgn : MonoBehaviour
                         Vector2Int tile2 = tileTool.GetTileBy3D(pos2);
 
                         ((GameObject)collideList[i]).GetComponent<PlayerController>().CollideDest = tileTool.GetTileCenterPos(tile2.x, tile2.y);
+                        ((GameObject)collideList[i]).GetComponent<PlayerController>().TilePos = tile2;
                     }
                 }
             }
