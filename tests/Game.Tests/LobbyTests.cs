@@ -22,6 +22,39 @@ namespace Game.Tests
         }
     
         [Fact]
+        public void TheProfileChangesNicknameAndAvatarOnTheServerAfterTheCodesOwnChecks()
+        {
+            Online.ReturningPlayer(f, "lobby-edit");
+            Player.Click("UIRoot/Panel_lobby/MasterInfo/AvatarBG");
+            Player.Frame();
+            var master = MLFramework.Lobby.LobbyData.master;
+            Assert.Equal("ID " + master.id, Scene.Text("UIRoot/Panel_userInfo/Root/UserID"));
+            Assert.Equal(master.name, Scene.Text("UIRoot/Panel_userInfo/Root/Nickname"));
+
+            Player.Click("UIRoot/Panel_userInfo/Root/Button_name");
+            Player.Type("UIRoot/Panel_nickname/Root/InputField", "");
+            Player.Click("UIRoot/Panel_nickname/Root/Button_ok");
+            Assert.Equal("The nickname is too short", Scene.LastToast());
+            Player.Type("UIRoot/Panel_nickname/Root/InputField", "Ace 7");
+            Player.Click("UIRoot/Panel_nickname/Root/Button_ok");
+            Assert.Equal("Use letters and digits only", Scene.LastToast());
+            Player.Type("UIRoot/Panel_nickname/Root/InputField", "Ace7");
+            Player.Click("UIRoot/Panel_nickname/Root/Button_ok");
+            Assert.True(Player.WaitUntil(() => !Player.Exists("UIRoot/Panel_nickname"), 5));
+            Assert.Equal("Ace7", Scene.Text("UIRoot/Panel_userInfo/Root/Nickname"));
+            Assert.Equal("Ace7", Scene.Text("UIRoot/Panel_lobby/MasterInfo/Nickname"));
+
+            Player.Click("UIRoot/Panel_userInfo/Root/Button_icon");
+            Player.Click("UIRoot/Panel_avatar/List/Image(Clone)");
+            Assert.True(Player.WaitUntil(() => MLFramework.Lobby.LobbyData.master.icon == "2", 5));
+            Assert.Equal("2", Scene.Sprite("UIRoot/Panel_userInfo/Root/AvatarBG/Avatar"));
+
+            Online.ReturningPlayer(f, "lobby-edit");
+            Assert.Equal("Ace7", Scene.Text("UIRoot/Panel_lobby/MasterInfo/Nickname"));
+            Assert.Equal("2", MLFramework.Lobby.LobbyData.master.icon);
+        }
+
+        [Fact]
         public void PausedDeliveryKeepsTheServersAnswersUntilItResumes()
         {
             Online.ReturningPlayer(f, "lobby-pause");
