@@ -33,9 +33,9 @@ public class SpellDetailItem : LobbyEventUI
 
         var extr = transform.Find("Extral");
         extr.gameObject.SetActive(false);
-        extr.GetComponentInChildren<Text>().text = detail.extr;
+        extr.GetComponentInChildren<Text>(true).text = detail.extr;
         // Best-fit resizing is on only for English text.
-        extr.GetComponentInChildren<Text>().resizeTextForBestFit = AppConfig.language == AppConfig.Language.English;
+        extr.GetComponentInChildren<Text>(true).resizeTextForBestFit = AppConfig.language == AppConfig.Language.English;
         // With null extra text the Detail marker hides and the button is disabled, so no pop-up
         // can open.
         transform.Find("Detail").gameObject.SetActive(detail.extr != null);

@@ -82,10 +82,22 @@ namespace StandIn
         }
 
         /// <summary>An active object by its full path from a scene root ("UIRoot/Panel_login/Button_login"), or by name.</summary>
+        /// <remarks>A segment "Name[n]" picks the n-th active child of that name (from 0), where siblings share a name.</remarks>
         public static GameObject Find(string path)
         {
-            var go = GameObject.Find(path.StartsWith("/") ? path : "/" + path) ?? GameObject.Find(path);
-            return go;
+            if (!path.Contains("[")) return GameObject.Find(path.StartsWith("/") ? path : "/" + path) ?? GameObject.Find(path);
+            IEnumerable<Transform> level = Engine.Roots().Select(r => r.transform);
+            Transform cur = null;
+            foreach (var seg in path.Trim('/').Split('/'))
+            {
+                int b = seg.IndexOf('[');
+                string name = b < 0 ? seg : seg.Substring(0, b);
+                int index = b < 0 ? 0 : int.Parse(seg.Substring(b + 1, seg.IndexOf(']') - b - 1));
+                cur = level.Where(t => t.name == name && t.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
+                if (cur == null) return null;
+                level = cur.m_children;
+            }
+            return cur.gameObject;
         }
         public static bool Exists(string path) { return Find(path) != null; }
 

@@ -21,6 +21,14 @@ namespace Game.Tests
     /// <summary>Logging in from the login screen as a player does.</summary>
     static class Online
     {
+        /// <summary>Test setup: the server's account for a key (its state, as a database fixture would seed it).</summary>
+        public static GameServer.Account Account(ServerFixture f, string key)
+        {
+            var accounts = (System.Collections.Generic.Dictionary<string, GameServer.Account>)typeof(GameServer.Server)
+                .GetField("accounts", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f.Server);
+            return accounts[key];
+        }
+
         /// <summary>Real time runs at the server's speed, so the client's timers and the server's agree.</summary>
         public const double Pace = 1.0 / ServerFixture.Speed;
         const string Debug = "UIRoot/Panel_login/DebugUI";
