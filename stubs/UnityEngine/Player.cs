@@ -50,6 +50,7 @@ namespace StandIn
             Engine.Reset();
             DG.Tweening.DOTween.Reset();
             SceneManager.Reset();
+            UpArpuAds.Api.UpArpuRewardedVideo.Instance.Reset();
         }
 
         /// <summary>Runs one frame, paced against the real clock by Pace.</summary>

@@ -75,7 +75,7 @@ namespace UpArpuAds.Api
                 listener?.onRewardedVideoAdPlayClosed(unitId, true);
             });
         }
-        internal void Reset() { m_ready.Clear(); m_loading.Clear(); m_listener = null; }
+        internal void Reset() { m_ready.Clear(); m_loading.Clear(); m_listener = null; UpArpuSDKAPI.s_initialized = false; }
     }
 }
 
