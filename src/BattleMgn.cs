@@ -176,6 +176,9 @@ public class BattleMgn : MonoBehaviour
     private void OnDestroy()
     {
         RemoveAllEvent();
+        MainLogic.MLFramework.Lobby.RemoveEvent("CC_LOBBY_CONNECTION_ERROR", OnConnectServerFailed);
+        MainLogic.MLFramework.Lobby.RemoveEvent("MC_MATCH_GAME_OVER_P", OnGameServerClosed);
+        MainLogic.MLFramework.Lobby.RemoveEvent("MC_USER_ROOM_DATA_P", MC_USER_ROOM_DATA_P);
     }
 
     /// <summary>
