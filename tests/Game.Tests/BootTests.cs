@@ -28,7 +28,7 @@ namespace Game.Tests
         {
             using (var f = new ServerFixture())
             {
-                Scene.Start("GameLaunch", Online.Pace);
+                Scene.Start("GameLaunch", f.Pace);
                 PlayerPrefs.SetString("UpdateHost", "127.0.0.1:" + f.Server.HttpPort);
                 global::Test.GOGOGO();
                 Assert.True(Player.WaitUntil(() => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name == "TestScene", 20));

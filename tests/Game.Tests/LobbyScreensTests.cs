@@ -82,12 +82,7 @@ namespace Game.Tests
             Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/Panel_checkin"), 5));
         }
 
-        void InLobby(string key)
-        {
-            Online.ReturningPlayer(f, key);
-            CloseDailyPopUps();
-            Player.Click("UIRoot/Panel_checkin/HomeReturn/Button_return");
-        }
+        void InLobby(string key) { Online.InLobby(f, key); }
 
         [Fact]
         public void CheckInShowsSevenDaysCollectsOnceADayAndTheGoldFliesIntoTheCounter()

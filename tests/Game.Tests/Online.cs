@@ -6,13 +6,16 @@ using Xunit;
 namespace Game.Tests
 {
     /// <summary>The game server stand-in on a free port of this machine, shared by a test class.</summary>
-    public sealed class ServerFixture : IDisposable
+    public class ServerFixture : IDisposable
     {
         public readonly GameServer.Server Server;
-        public const double Speed = 4;
-        public ServerFixture()
+        /// <summary>Real time runs at the server's speed, so the client's timers and the server's agree.</summary>
+        public readonly double Pace;
+        public ServerFixture() : this(4) { }
+        protected ServerFixture(double speed)
         {
-            Server = new GameServer.Server(0, Speed, 0);
+            Pace = 1 / speed;
+            Server = new GameServer.Server(0, speed, 0);
             Server.Start();
         }
         public void Dispose() { Player.Stop(); Server.Stop(); }
@@ -29,8 +32,6 @@ namespace Game.Tests
             return accounts[key];
         }
 
-        /// <summary>Real time runs at the server's speed, so the client's timers and the server's agree.</summary>
-        public const double Pace = 1.0 / ServerFixture.Speed;
         const string Debug = "UIRoot/Panel_login/DebugUI";
 
         public static void Login(ServerFixture f, string key)
@@ -45,16 +46,26 @@ namespace Game.Tests
         /// <summary>A player whose practice is done, in the lobby: the tutorial's last request made once, then a login.</summary>
         public static void ReturningPlayer(ServerFixture f, string key)
         {
-            Scene.Start("LobbyScene", Pace);
+            Scene.Start("LobbyScene", f.Pace);
             Login(f, key);
             if (!MLFramework.Lobby.LobbyData.master.isPractiseDone)
             {
                 MLFramework.Lobby.ReqFinishNewbieTask();
                 Assert.True(Player.WaitUntil(() => MLFramework.Lobby.LobbyData.master.isPractiseDone, 10));
-                Scene.Start("LobbyScene", Pace);
+                Scene.Start("LobbyScene", f.Pace);
                 Login(f, key);
             }
             Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/Panel_lobby"), 10), "no lobby");
+        }
+
+        /// <summary>In the lobby with the day's pop-ups (the notice, then the check-in) closed.</summary>
+        public static void InLobby(ServerFixture f, string key)
+        {
+            ReturningPlayer(f, key);
+            Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/Panel_notice"), 5));
+            Player.Click("UIRoot/Panel_notice/Close");
+            Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/Panel_checkin"), 5));
+            Player.Click("UIRoot/Panel_checkin/HomeReturn/Button_return");
         }
     }
 }
