@@ -108,7 +108,7 @@ public class UIRoot : LobbyEventUI
         {
             ShowHome();
         }
-        else
+        else if (need2Practise)
         {
             MLFramework.Lobby.Need2Battle = true;
         }
