@@ -37,7 +37,7 @@ namespace Game.Tests
         [Fact]
         public void ANewPlayerFollowsTheTutorialNamesTheHeroAndLandsInTheLobby()
         {
-            Scene.Start("LobbyScene", Online.Pace);
+            Scene.Start("LobbyScene", f.Pace);
             Online.Login(f, "guide-new");
             Assert.False(MLFramework.Lobby.LobbyData.master.isPractiseDone);
             Assert.True(Player.WaitUntil(() => Tip != null, 20), "no tutorial");
@@ -118,7 +118,7 @@ namespace Game.Tests
             Assert.False(Player.Exists("UIRoot/Panel_loading(Clone)"));
 
             // Logging in again goes straight to the lobby.
-            Scene.Start("LobbyScene", Online.Pace);
+            Scene.Start("LobbyScene", f.Pace);
             Online.Login(f, "guide-new");
             Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/Panel_lobby") && !Player.Exists("UIRoot/Panel_login"), 10), "no lobby");
             Assert.Null(GameObject.Find("Battle"));
