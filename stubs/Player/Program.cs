@@ -1,4 +1,4 @@
-// The player program: dotnet run --project stubs/Player -- [Scene] [--data <folder>]. Reads input lines from standard input.
+// The player program: dotnet run --project stubs/Player -- [Scene] [--data <folder>] [--speed N]. Reads input lines from standard input.
 using System;
 using System.Collections.Concurrent;
 using System.Globalization;
@@ -14,6 +14,7 @@ static class Program
         for (int i = 0; i < args.Length; i++)
         {
             if (args[i] == "--data" && i + 1 < args.Length) data = args[++i];
+            else if (args[i] == "--speed" && i + 1 < args.Length) Player.Pace = 1 / double.Parse(args[++i], System.Globalization.CultureInfo.InvariantCulture);
             else scene = args[i];
         }
         System.Reflection.Assembly.Load("Game");
