@@ -193,11 +193,8 @@ namespace UnityEngine
             if (ext == ".obj") return type.IsAssignableFrom(typeof(Mesh)) ? MeshFile.Load(file) : null;
             if (ext == ".anim") return type.IsAssignableFrom(typeof(AnimationClip)) ? new AnimationClip() : null;
             if (ext == ".spriteatlas") return U2D.SpriteAtlas.Load(file, type);
-            if (Loaders.TryGetValue(ext, out var loader)) return loader(file, type);
             return type.IsAssignableFrom(typeof(TextAsset)) ? new TextAsset(File.ReadAllBytes(file)) : null;
         }
-        /// <summary>Extra loaders for asset kinds of other stand-in modules, by file extension.</summary>
-        internal static readonly Dictionary<string, Func<string, Type, Object>> Loaders = new Dictionary<string, Func<string, Type, Object>>();
 
         /// <summary>Art is a blank placeholder: an empty file gives a blank 2x2 texture; a real image keeps its size.</summary>
         internal static Texture2D LoadTexture(string file)

@@ -40,7 +40,6 @@ namespace UnityEngine
         // ---------------- registry ----------------
         internal static void AddRoot(GameObject go) { if (!go.m_isAsset && !s_roots.Contains(go)) s_roots.Add(go); }
         internal static void RemoveRoot(GameObject go) { s_roots.Remove(go); }
-        internal static void ReplaceRoot(Transform a, Transform b) { }
         internal static int RootIndex(GameObject go) { return s_roots.IndexOf(go); }
         internal static IEnumerable<GameObject> Roots() { return s_roots.Where(r => !r.m_destroyed).ToArray(); }
         internal static IEnumerable<GameObject> AllSceneObjects()

@@ -177,7 +177,6 @@ namespace UnityEngine
             if (m_parent != null) m_parent.m_children[m_parent.m_children.IndexOf(this)] = rt;
             foreach (var c in m_children) { c.m_parent = rt; rt.m_children.Add(c); }
             gameObject.ReplaceTransform(rt);
-            Engine.ReplaceRoot(this, rt);
             rt.anchoredPosition = new Vector2(m_localPosition.x, m_localPosition.y);
         }
     }
