@@ -279,7 +279,8 @@ namespace CyveNex
         void ConnectServerCallback(IAsyncResult ar)
         {
             // Only logs and calls EndConnect; success is detected by CheckConnectOp polling
-            // connectResult.IsCompleted. A refused connect throws here, on a pool thread.
+            // connectResult.IsCompleted. A refused connect makes EndConnect throw on this pool
+            // thread, which would end the process, so it is logged instead.
             Socket handler = ar.AsyncState as Socket;
             NetDebuger.Log(ar + "," + ar.IsCompleted + "," + handler.Connected);
             try
