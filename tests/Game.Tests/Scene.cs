@@ -47,6 +47,9 @@ namespace Game.Tests
     {
         static List<(FieldInfo field, object value, object[] items)> s_snapshot;
 
+        /// <summary>The snapshot is taken when the tests load, before any test can run game code.</summary>
+        [ModuleInitializer] internal static void TakeAtLoad() { Take(); }
+
         public static void Restore()
         {
             if (s_snapshot == null) { Take(); return; }
