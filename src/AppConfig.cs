@@ -161,7 +161,7 @@ public class AppConfig : LobbyEventUI
 
     private void InitURL(URLConfig config)
     {
-        m_configUrl = config.serverInfoURL;
+        m_configUrl = AssetBundleBrowser.AssetBundlePacker.Updater.PointAtUpdateHost(config.serverInfoURL);
         m_apiRoot = config.apiRoot;
 
         StartCoroutine(LoadConfigFromWeb());

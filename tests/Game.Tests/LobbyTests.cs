@@ -1,5 +1,8 @@
+using System.IO;
+using System.Reflection;
 using MainLogic;
 using StandIn;
+using UnityEngine;
 using Xunit;
 
 namespace Game.Tests
@@ -21,6 +24,35 @@ namespace Game.Tests
             Assert.False(Player.Exists("UIRoot/Panel_login"));
         }
     
+        [Fact]
+        public void OnTheLocalTestChannelTheLoginGoesToTheServerThatTheWebConfigNames()
+        {
+            string data = Scene.Start("LobbyScene", f.Pace);
+            PlayerPrefs.SetString("UpdateHost", "127.0.0.1:" + f.Server.HttpPort);
+            PlayerPrefs.SetString("LoginKey", "web-config");
+            // The project as built for the LOCAL_TEST channel: AppConfig's chanel set so in the scene layouts.
+            string project = Path.Combine(data, "project"), scenes = Path.Combine(project, "src", "Scenes");
+            Directory.CreateDirectory(scenes);
+            Directory.CreateSymbolicLink(Path.Combine(project, "src", "Resources"), Path.Combine(Application.dataPath, "Resources"));
+            foreach (var scene in Directory.GetFiles(Path.Combine(Application.dataPath, "Scenes")))
+                File.WriteAllText(Path.Combine(scenes, Path.GetFileName(scene)), File.ReadAllText(scene).Replace("chanel=SELF_DEFINE", "chanel=LOCAL_TEST"));
+            var root = typeof(Application).GetProperty("ProjectRoot", BindingFlags.Static | BindingFlags.NonPublic);
+            root.SetValue(null, project);
+            try
+            {
+                Player.Stop();
+                StaticState.Restore();
+                Player.Start("LobbyScene", data);
+                Assert.False(Player.Exists("UIRoot/Panel_login/DebugUI"));
+                var servers = (System.Collections.IList)typeof(AppConfig).GetField("m_servers", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
+                Assert.True(Player.WaitUntil(() => servers.Count > 0, 10), "no server list");
+                Player.Click("UIRoot/Panel_login/Button_login");
+                Assert.True(Player.WaitUntil(() => MLFramework.Lobby.LobbyData?.master != null, 20), "no login answer");
+                Assert.Equal(Online.Account(f, "web-config").Id, MLFramework.Lobby.LobbyData.master.id);
+            }
+            finally { root.SetValue(null, null); }
+        }
+
         [Fact]
         public void TheProfileChangesNicknameAndAvatarOnTheServerAfterTheCodesOwnChecks()
         {

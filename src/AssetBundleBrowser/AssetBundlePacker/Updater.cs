@@ -9,7 +9,7 @@ namespace AssetBundleBrowser.AssetBundlePacker
     /// <summary>
     /// Hot update: from each update folder URL it reads the list "files.txt" (one path a line) and
     /// downloads each listed file under persistentDataPath/savePath. PlayerPrefs "UpdateHost"
-    /// (host:port), when set, is the server the folders are read from.
+    /// (host:port), when set, is the server the folders (and AppConfig's app_config.json) are read from.
     /// </summary>
     public class Updater : MonoSingleton<Updater>
     {
@@ -55,7 +55,7 @@ namespace AssetBundleBrowser.AssetBundlePacker
             IsDone = true;
         }
 
-        static string PointAtUpdateHost(string url)
+        public static string PointAtUpdateHost(string url)
         {
             string host = PlayerPrefs.GetString("UpdateHost", string.Empty);
             if (host.Length == 0)
