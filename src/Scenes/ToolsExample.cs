@@ -18,6 +18,7 @@ public class ToolsExample : MonoBehaviour
     public Color paintColor = Color.red;
     public DrawEllipse ellipse;
     public BillBoard billboard;
+    public GameObject hair, menu, flag, label;
 
     List<string> mLines = new List<string>();
 
@@ -112,6 +113,36 @@ public class ToolsExample : MonoBehaviour
         {
             float onEllipse = (p.x / ellipse.A) * (p.x / ellipse.A) + (p.z / ellipse.B) * (p.z / ellipse.B);
             Report("point (" + p.x.ToString("0.00") + ", " + p.z.ToString("0.00") + ") x²/A²+z²/B²=" + onEllipse.ToString("0.00"));
+        }
+    }
+
+    void Bounds()
+    {
+        Bounds quad = BoundsHelper.GetBounds(hair);
+        Report("Hair bounds center " + quad.center + " size " + quad.size);
+        Bounds group = BoundsHelper.GetRectTransformBounds(menu, menu.transform.parent.gameObject);
+        Report("PopupMenu bounds center " + group.center + " size " + group.size);
+    }
+
+    void Breath()
+    {
+        ActionUtils.DOBreathEffect(flag, 0);
+        StartCoroutine(ReportScale(flag, 1, 2));
+    }
+
+    void QAni()
+    {
+        ActionUtils.PlayQAni(label, () => Report("QAni ended at " + Time.time.ToString("0.00") + ", scale " + label.transform.localScale.ToString("0.00")));
+        StartCoroutine(ReportScale(label, 0.1f));
+    }
+
+    IEnumerator ReportScale(GameObject go, params float[] times)
+    {
+        float start = Time.time;
+        foreach (float t in times)
+        {
+            yield return new WaitForSeconds(start + t - Time.time);
+            Report(go.name + " scale " + go.transform.localScale.ToString("0.00") + " after " + (Time.time - start).ToString("0.0") + " s");
         }
     }
 

@@ -74,6 +74,8 @@ namespace UnityEngine
     public class MonoBehaviour : Behaviour
     {
         public bool useGUILayout { get; set; } = true;
+        internal string m_gui;
+        internal override string Describe() { return m_gui == null ? null : "gui=\"" + m_gui + "\""; }
 
         public Coroutine StartCoroutine(IEnumerator routine)
         {

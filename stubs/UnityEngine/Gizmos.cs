@@ -1,4 +1,4 @@
-// Stand-in for the editor-only drawing (Gizmos) and the immediate-mode GUI (GUI.Label, GUIStyle): nothing is drawn.
+// Stand-in for the editor-only drawing (Gizmos) and the immediate-mode GUI (GUI.Label, GUIStyle): nothing is drawn; a label's text is kept for `screen`.
 namespace UnityEngine
 {
     public static class Gizmos
@@ -19,6 +19,8 @@ namespace UnityEngine
 
     public static class GUI
     {
-        public static void Label(Rect position, string text, GUIStyle style) { }
+        internal static MonoBehaviour s_drawing;
+        /// <summary>Keeps the text on the behaviour whose OnGUI draws it (shown as gui="...").</summary>
+        public static void Label(Rect position, string text, GUIStyle style) { if (s_drawing != null) s_drawing.m_gui = text; }
     }
 }

@@ -129,6 +129,22 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void FPSDisplaysLabelShowsTheFrameTimeTheGameRunsAt()
+        {
+            Scene.Start("ToolsExample");
+            Player.Wait(3);
+            Assert.Contains("  Jobs  gui=\"33.3 ms (30 fps)\"\n", Player.Screen());
+        }
+
+        [Fact]
+        public void TheBoundsOfTheHairQuadAreItsMeshScaledAndPlacedInTheWorld()
+        {
+            Scene.Start("ToolsExample");
+            Player.Click("UIRoot/Jobs/Bounds");
+            Assert.StartsWith("Hair bounds center (5.0, 0.0, 0.0) size (4.0, 4.0, 0.0)\n", Scene.Text("UIRoot/Report"));
+        }
+
+        [Fact]
         public void RandomSortIsAShuffleThatCanPutAnyElementAnywhere()
         {
             foreach (int n in new[] { 2, 3, 5 })
