@@ -399,7 +399,7 @@ namespace UnityEngine
             RunInvokes();
             RunCoroutines(0);
             ForEachLive(c => { if (c is MonoBehaviour) Send(c, "LateUpdate"); });
-            ForEachLive(c => { if (c is MonoBehaviour mb && FindMethod(c.GetType(), "OnGUI", 0) != null) { GUI.s_drawing = mb; Send(c, "OnGUI"); GUI.s_drawing = null; } });
+            ForEachLive(c => { if (c is MonoBehaviour mb && FindMethod(c.GetType(), "OnGUI", 0) != null) { GUI.s_drawing = mb; mb.m_gui = null; Send(c, "OnGUI"); GUI.s_drawing = null; } });
             RunCoroutines(2);
             foreach (var o in s_pendingDestroy.ToArray()) { s_pendingDestroy.Remove(o); if (o) DestroyNow(o); }
             var work = s_sceneWork; s_sceneWork = null;

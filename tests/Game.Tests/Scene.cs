@@ -52,7 +52,6 @@ namespace Game.Tests
 
         public static void Restore()
         {
-            if (s_snapshot == null) { Take(); return; }
             foreach (var (f, v, items) in s_snapshot)
             {
                 if (!f.IsInitOnly) f.SetValue(null, v);
