@@ -125,9 +125,9 @@ public class AppConfig : LobbyEventUI
        	//关闭超时提示
         PublicUI.HideHoldOn();
 
-        // Any non-null body is parsed, and it must contain "sL" as an array of entries with "a"
+        // Any non-empty body from a successful request is parsed, and it must contain "sL" as an array of entries with "a"
         // for the address and "p" for the port; otherwise parsing throws.
-        if (www.text != null)
+        if (string.IsNullOrEmpty(www.error) && !string.IsNullOrEmpty(www.text))
         {
 	        JsonData configData = JsonMapper.ToObject(www.text);
 	        JsonData slData = configData["sL"];

@@ -28,7 +28,7 @@ namespace Game.Tests
         public void OnTheLocalTestChannelTheLoginGoesToTheServerThatTheWebConfigNames()
         {
             string data = Scene.Start("LobbyScene", f.Pace);
-            PlayerPrefs.SetString("UpdateHost", "127.0.0.1:" + f.Server.HttpPort);
+            PlayerPrefs.SetString("UpdateHost", "127.0.0.1:1");
             PlayerPrefs.SetString("LoginKey", "web-config");
             // The project as built for the LOCAL_TEST channel: AppConfig's chanel set so in the scene layouts.
             string project = Path.Combine(data, "project"), scenes = Path.Combine(project, "src", "Scenes");
@@ -44,6 +44,11 @@ namespace Game.Tests
                 StaticState.Restore();
                 Player.Start("LobbyScene", data);
                 Assert.False(Player.Exists("UIRoot/Panel_login/DebugUI"));
+                // A fetch that fails asks to retry; the retry fetches from the server.
+                Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/MessageBox(Clone)"), 10), "no retry box");
+                Assert.Equal("获取配置文件失败，请重试", Scene.Text("UIRoot/MessageBox(Clone)/Text"));
+                PlayerPrefs.SetString("UpdateHost", "127.0.0.1:" + f.Server.HttpPort);
+                Player.Click("UIRoot/MessageBox(Clone)/Buttons/Sure");
                 var servers = (System.Collections.IList)typeof(AppConfig).GetField("m_servers", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null);
                 Assert.True(Player.WaitUntil(() => servers.Count > 0, 10), "no server list");
                 Player.Click("UIRoot/Panel_login/Button_login");
