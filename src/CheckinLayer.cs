@@ -31,6 +31,8 @@ public class CheckinLayer : LobbyEventUI
 
     private List<HeroListConfig.HeroConfigClass> heroJsonList;
 
+    private Dictionary<GameObject, RenderTexture> heroRenderTextures = new Dictionary<GameObject, RenderTexture>();
+
     void Awake()
     {
         m_res = ManagerRes.getManager();
@@ -303,7 +305,7 @@ public class CheckinLayer : LobbyEventUI
 
     /// <summary>
     /// Spawns or reuses the "modle" child, makes a 300x300 RenderTexture for it, and swaps the hero
-    /// under its camera. A new texture is made on every call.
+    /// under its camera. A new texture is made on every call, and the one it replaces is released.
     /// </summary>
     void SetHeroHead(GameObject rootObj, int value, int pos)
     {
@@ -337,6 +339,13 @@ public class CheckinLayer : LobbyEventUI
         name.text = GetNameById(value);
 
         RawImage t_rowImage = t_ModleObj.transform.Find("RawImage").GetComponent<RawImage>();
+        RenderTexture t_oldRender;
+        if (heroRenderTextures.TryGetValue(t_ModleObj, out t_oldRender) && t_oldRender != null)
+        {
+            t_oldRender.Release();
+            GameObject.Destroy(t_oldRender);
+        }
+        heroRenderTextures[t_ModleObj] = t_render;
         t_rowImage.texture = t_render;
 
         // Hidden once the day is claimed. Example: with nDay 3, slots 0 to 2 are hidden.
