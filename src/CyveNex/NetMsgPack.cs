@@ -23,7 +23,7 @@ namespace CyveNex
         public UInt16 uSize = 0;
         public UInt16 gSize = 0;
         /// <summary>
-        /// Both the body buffer and the packet output buffer in GetPackBytes are this size.
+        /// The body buffer is this size; the packet output buffer in GetPackBytes is at least this size.
         /// </summary>
         public const Int32 MAX_BUFF_LENGTH = 8092;
         private static Encoding stringEncoder;
@@ -423,10 +423,10 @@ namespace CyveNex
 
                 #region 法术动态加解密算法
 
-                byte[] destBuf = new byte[BufferData.MAX_BUFF_LENGTH];
+                byte[] destBuf = new byte[Math.Max(BufferData.MAX_BUFF_LENGTH, sendBuff.Length)];
                 // nLen starts as the capacity of destBuf; Encode may replace it with the encoded
                 // length.
-                int nLen = BufferData.MAX_BUFF_LENGTH;
+                int nLen = destBuf.Length;
                 if (s_encryptEnabled)
                 {
                     CyveNex.encryption ecy = new CyveNex.encryption();
@@ -434,7 +434,7 @@ namespace CyveNex
                 }
                 else
                 {
-                    // Unencrypted packets larger than MAX_BUFF_LENGTH would overflow destBuf here.
+                    // destBuf is sized to hold the whole unencrypted packet.
                     Buffer.BlockCopy(sendBuff, 0, destBuf, 0, sendBuff.Length);
 
                     nLen = sendBuff.Length;
