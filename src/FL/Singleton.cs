@@ -101,7 +101,7 @@ namespace FL
         {
             get
             {
-                if (sInstance == null)
+                if ((object)sInstance == null)
                 {
                     sInstance =System.Activator.CreateInstance<T>();
                 }
