@@ -58,7 +58,11 @@ public class FontGradient : BaseMeshEffect
             var color = Color32.Lerp(bottomColor, topColor,
                 (uiVertex.position.y - bottomY) / offsetHeight);  //计算偏移后的颜色差值
 
-            // Replaces the vertex colour, including alpha.
+            // Replaces the vertex colour; alpha is combined with the vertex alpha when useGraphicAlpha is set.
+            if (useGraphicAlpha)
+            {
+                color.a = (byte)(color.a * uiVertex.color.a / 255);
+            }
             uiVertex.color = color;
 
             vh.SetUIVertex(uiVertex, i);
