@@ -36,7 +36,7 @@ public class FullScreenCover : LobbyEventUI, IPointerClickHandler
         {
             if (current != results[i].gameObject)
             {
-                ExecuteEvents.Execute(results[i].gameObject, data, function);
+                ExecuteEvents.ExecuteHierarchy(results[i].gameObject, data, function);
                 if (PenetrateOneLayer)
                     break;
             }
