@@ -40,7 +40,7 @@ public class HeroList : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.DownArrow))
+        if (Input.GetKeyDown(KeyCode.DownArrow) && m_playerItems.Count > 5)
         {
             PushAnim(0, 5);
         }
@@ -57,6 +57,8 @@ public class HeroList : MonoBehaviour
         if (players != m_playerList)
         {
             m_playerList.Clear();
+            m_waitList.Clear();
+            m_doneList.Clear();
             m_playerList.AddRange(players);
         }
 
@@ -152,15 +154,11 @@ public class HeroList : MonoBehaviour
                 return ;
             }
 
-            // The bound is the index found before the loop, even though each OnHeroActionDone call
-            // re-sorts m_playerList.
-            for (int i = 0; index != null && i < index.Value && i < m_playerList.Count; ++i)
+            // Each OnHeroActionDone call re-sorts m_playerList, so the head is checked again on
+            // every pass.
+            while (m_playerList.Count > 0 && m_playerList[0].id != userID && !m_playerList[0].HeroAttribute.Done)
             {
-                var player = m_playerList[i];
-                if (!player.HeroAttribute.Done)
-                {
-                    OnHeroActionDone(player.id);
-                }
+                OnHeroActionDone(m_playerList[0].id);
             }
         }
     }

@@ -68,6 +68,7 @@ namespace Game.Tests
             Assert.True(Player.Exists("UIRoot/game/heads/headLife(Clone)/lifegreen"));
 
             Player.Click("UIRoot/debug/btn_begin");
+            Player.Execute("key DownArrow");                                   // the hero list's test key, with fewer than six heroes listed
             var attackers = new HashSet<int>();
             bool Over() { return Player.Exists("UIRoot/winText") || Player.Exists("UIRoot/loseText"); }
             while (!Over() && Player.Time < 600)
