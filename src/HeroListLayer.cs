@@ -246,9 +246,10 @@ public class HeroListLayer : LobbyEventUI
             pos = getIndexByHeroId(chooseHeroId);
         }
         // curChoosePos is still the old index here, so SetChooseItemBg can restore that row's
-        // sprite and the skip checks compare against the previous selection.
-        SetChooseItemBg(pos);
-        changeHeroUi(pos);
+        // sprite and updateHeroAtri's skip check compares against the previous selection. The
+        // rows were just rebuilt, so the highlight and preview are always redrawn.
+        SetChooseItemBg(pos, true);
+        changeHeroUi(pos, true);
         updateHeroAtri(pos);
         curChoosePos = pos;
 
