@@ -20,7 +20,7 @@ public class KillBroad : MonoBehaviour
 
     /// <summary>
     /// Static, so the stack of live pop-ups is shared by every KillBroad instance and survives
-    /// scene changes until each entry's own sequence removes it.
+    /// scene changes until each entry's own sequence removes it or it is found destroyed.
     /// </summary>
     private static List<GameObject> s_toastObjects = new List<GameObject>();
 
@@ -158,6 +158,7 @@ public class KillBroad : MonoBehaviour
             Destroy(go);
         });
 
+        s_toastObjects.RemoveAll(o => o == null);
         // Older entries move up by their distance from the newest; the oldest moves furthest. This
         // runs before the new one is added, so it is not counted.
         for (int i = 0; i < s_toastObjects.Count; ++i)
