@@ -298,7 +298,7 @@ public class LobbyLayer : LobbyEventUI
         Vector2 debrisBorn = new Vector2(198.9f, 59.7f);
 
         Button button = transform.Find("TreasureBox/Button").GetComponent<Button>();
-        button.interactable = false;
+        button.interactable = gained <= 0;
         for (int i = 0; i < gained; i++)
         {
             GameObject medal = Instantiate(destMedal.gameObject);
@@ -353,7 +353,7 @@ public class LobbyLayer : LobbyEventUI
                 RefreshMedal(currMedal);
                 m_btnBattle.transform.Find("MedalApear").gameObject.SetActive(false);
 
-                if (i == gained) button.interactable = true;
+                if (index == gained - 1) button.interactable = true;
             });
         }
     }
