@@ -19,6 +19,7 @@ namespace MainLogic
 
 		private MonoBehaviour m_behaviour;
 		private IEnumerator m_routine;
+		private Coroutine m_coroutine;
 
 		protected override void OnBeginDo()
 		{
@@ -37,14 +38,14 @@ namespace MainLogic
 			}
 
 				
-			m_behaviour.StartCoroutine(CoroutineTask());
+			m_coroutine = m_behaviour.StartCoroutine(CoroutineTask());
 		}
 		
 		protected override void OnBreak()
 		{
-			// This passes a new iterator, not the running one, so it cannot be relied on to stop
-			// the coroutine started in OnBeginDo.
-			m_behaviour.StopCoroutine(CoroutineTask());
+			// Stops the coroutine started in OnBeginDo through its handle.
+			if (m_coroutine != null)
+				m_behaviour.StopCoroutine(m_coroutine);
 		}
 		
 		private _OperatorStatck OperatorStatck
