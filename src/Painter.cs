@@ -162,7 +162,7 @@ public class Painter : MonoBehaviour {
         RaycastHit hit;
 
         //PC端的实用方式：进行射线检测，如果射线点和物体进行碰撞，就可以直接使用贴图对象进行绘制
-        if (Physics.Raycast(ray, out hit, 1 << LayerMask.NameToLayer("Player")))
+        if (Physics.Raycast(ray, out hit, Mathf.Infinity, 1 << LayerMask.NameToLayer("Player")))
         {
             //这里注意一定要开启模型的 read / write 以及 material / texture 设置为全立体化可读！
             if (brush.brushUV == Brush.BrushUvType.UV1)
@@ -223,7 +223,11 @@ public class Painter : MonoBehaviour {
 
         //然后通过画笔着色器 ： brushMatarial的_MainTex贴图的_UV位置上 ，画上_MainTex贴图
         //贴图原理：主要就是通过单个像素的拷贝，然后重新绘制到其他像素位置实现的，一张贴图就是由上亿像素堆积的
-        Graphics.Blit(_texture, _texture, _brush.brushMatarial);
+        RenderTexture temp = RenderTexture.GetTemporary(_texture.descriptor);
+        Graphics.Blit(_texture, temp);
+        Graphics.Blit(temp, _texture, _brush.brushMatarial);
+        _brush.brushMatarial.SetTexture("_MainTex", _texture);
+        RenderTexture.ReleaseTemporary(temp);
     }
 
     //保存贴图
@@ -303,12 +307,12 @@ public class Painter : MonoBehaviour {
         GL.PushMatrix();
         // With bottom set to the size and top to 0, the origin is top-left and y grows downwards,
         // matching the Rect given to DrawTexture.
-        GL.LoadPixelMatrix(0, rtt.width, rtt.width, 0);
+        GL.LoadPixelMatrix(0, rtt.width, rtt.height, 0);
         Material _mat = new Material(Shader.Find("LBShader/CoverDest"));
         _mat.color = color;
         Debug.Log(rtt == null);
         Debug.Log(Resources.Load<Texture>("Entities/Character/Texture/Clean") == null);
-        Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.width), Resources.Load<Texture>("Entities/Characters/Texture/Clean"), _mat);
+        Graphics.DrawTexture(new Rect(0, 0, rtt.width, rtt.height), Resources.Load<Texture>("Entities/Characters/Texture/Clean"), _mat);
 
         GL.PopMatrix();
         RenderTexture.active = oldrt;

@@ -19,6 +19,14 @@ namespace UnityEngine
         /// <summary>Makes dest the active target, as Unity does; the material's shader is not run, so the pixels stay as they are.</summary>
         public static void Blit(Texture source, RenderTexture dest, Material mat) { RenderTexture.active = dest; }
 
+        /// <summary>Copies the pixels of a RenderTexture source into dest of the same size, and makes dest the active target.</summary>
+        public static void Blit(Texture source, RenderTexture dest)
+        {
+            var rt = source as RenderTexture;
+            if (rt != null && rt.m_pixels.Length == dest.m_pixels.Length) Array.Copy(rt.m_pixels, dest.m_pixels, dest.m_pixels.Length);
+            RenderTexture.active = dest;
+        }
+
         /// <summary>Fills the rect on the active RenderTexture with the material's colour (the texture's own pixels are not drawn).</summary>
         public static void DrawTexture(Rect screenRect, Texture texture, Material mat)
         {

@@ -180,6 +180,7 @@ namespace UnityEngine
 
     public enum RenderTextureFormat { ARGB32 = 0, Depth = 1, ARGBHalf = 2, Default = 7, RGB565 = 4, ARGB4444 = 5, R8 = 16 }
     public enum RenderTextureReadWrite { Default, Linear, sRGB }
+    public struct RenderTextureDescriptor { public int width, height, depthBufferBits; public RenderTextureFormat colorFormat; }
 
     /// <summary>A render target that holds pixels; what a camera would draw into it is not rendered.</summary>
     public class RenderTexture : Texture
@@ -192,6 +193,7 @@ namespace UnityEngine
         public bool useMipMap { get; set; }
         public bool autoGenerateMips { get; set; }
         public static RenderTexture active { get; set; }
+        public RenderTextureDescriptor descriptor { get { return new RenderTextureDescriptor { width = width, height = height, depthBufferBits = depth, colorFormat = format }; } }
         public RenderTexture(int width, int height, int depth) : this(width, height, depth, RenderTextureFormat.Default) { }
         public RenderTexture(int width, int height, int depth, RenderTextureFormat format)
         {
@@ -209,6 +211,7 @@ namespace UnityEngine
         public static RenderTexture GetTemporary(int w, int h, int depth) { return new RenderTexture(w, h, depth); }
         public static RenderTexture GetTemporary(int w, int h, int depth, RenderTextureFormat f) { return new RenderTexture(w, h, depth, f); }
         public static RenderTexture GetTemporary(int w, int h, int depth, RenderTextureFormat f, RenderTextureReadWrite rw) { return new RenderTexture(w, h, depth, f); }
+        public static RenderTexture GetTemporary(RenderTextureDescriptor d) { return new RenderTexture(d.width, d.height, d.depthBufferBits, d.colorFormat); }
         public static void ReleaseTemporary(RenderTexture t) { }
     }
 }
