@@ -471,7 +471,7 @@ public class PlayerController : MonoBehaviour
     public void SetTransparentWithHeadInfo()
     {
         SetTransparent();
-        Transform[] childrens = HP_imageGameObjectClone.GetComponentsInChildren<Transform>();
+        Transform[] childrens = HP_imageGameObjectClone.GetComponentsInChildren<Transform>(true);
         foreach(Transform child in childrens)
         {
             child.gameObject.SetActive(false);

@@ -66,6 +66,8 @@ namespace Game.Tests
                 Assert.Equal(1000, Hero(i).GetHP());
             }
             Assert.True(Player.Exists("UIRoot/game/heads/headLife(Clone)/lifegreen"));
+            // The aiming ghost's head panel shows nothing: one life count for each of the six heroes.
+            Assert.Equal(6, Player.Find("UIRoot/game/heads").GetComponentsInChildren<Transform>().Count(t => t.name == "text_life"));
 
             Player.Click("UIRoot/debug/btn_begin");
             Player.Execute("key DownArrow");                                   // the hero list's test key, with fewer than six heroes listed
