@@ -241,7 +241,10 @@ public class PopupBoxBase : MonoBehaviour
         }
 
         DOTween.Kill(mContentCanvasGroup.transform, false);
-        mContentCanvasGroup.transform.DOLocalMove(-Vector3.up * 220, 0.6f, false).SetEase(Ease.InOutSine).SetRelative();
+        mContentCanvasGroup.transform.DOLocalMove(-Vector3.up * 220, 0.6f, false).SetEase(Ease.InOutSine).SetRelative().OnComplete(() =>
+        {
+            mContentCanvasGroup.transform.localPosition += (Vector3.up * 220);
+        });
         // The completion callback hangs on this tween, which ends at 0.6s, as the move does.
         mContentCanvasGroup.transform.DOLocalRotate(new Vector3(0, 0, -5), 0.3f).SetEase(Ease.InOutSine).SetDelay(0.3f).OnComplete(() =>
         {
@@ -267,8 +270,8 @@ public class PopupBoxBase : MonoBehaviour
 
 		if( animator.enabled == false )
 			animator.enabled = true;
+        animator.ResetTrigger("Exit");
         animator.SetTrigger("Enter");
-        animator.ResetTrigger("Enter");
 
         // The callback waits here until EnterAnimatorCallBack runs. A second Show or Hide before
         // then replaces it, so the first callback never runs.
