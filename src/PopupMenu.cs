@@ -229,7 +229,7 @@ public class PopupMenu : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// If the name matches any child, that object is destroyed but stays in hListBtn or vListBtn.
+	/// If the name matches any child, that object is destroyed and its Button is dropped from hListBtn and vListBtn.
 	/// The lists are searched only when no child matches.
 	/// </summary>
 	public void RemoveBtn(string name)
@@ -237,6 +237,8 @@ public class PopupMenu : MonoBehaviour {
 		GameObject go = GameUtils.FindGameObjectByName(this.gameObject,name);
 		if(go != null)
 		{
+			hListBtn.Remove(go.GetComponent<UnityEngine.UI.Button>());
+			vListBtn.Remove(go.GetComponent<UnityEngine.UI.Button>());
 			Destroy(go);
 		}
 		else
