@@ -148,7 +148,7 @@ public class StaticSplash : MonoBehaviour
         }
         // The 2×2 size is a placeholder; LoadImage resizes the texture to the PNG.
         Texture2D tex = new Texture2D(2, 2, TextureFormat.RGB24, false);
-        string imgPath = Path.Combine(Application.streamingAssetsPath, sLastSplashPath + "/" + splashName + ".png");
+        string imgPath = Path.Combine(Application.streamingAssetsPath, string.IsNullOrEmpty(sLastSplashPath) ? splashName + ".png" : sLastSplashPath + "/" + splashName + ".png");
         // A path with a scheme cannot be read through File, so it is fetched with WWW instead.
         if (imgPath.Contains("://"))   //Android "jar:file://"
         {
