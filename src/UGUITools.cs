@@ -52,6 +52,7 @@ public class UGUITools
             uiCamera.nearClipPlane = 0.1f;
             uiCamera.farClipPlane = 500f;
         }
+        uiRoot.worldCamera = uiCamera;
 
 
 
