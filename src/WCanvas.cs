@@ -340,6 +340,5 @@ public class WCanvas : MonoBehaviour {
 
 		rt.Release ();
 		GameObject.Destroy (rt);
-		GameObject.Destroy (readySaveMaterial);
 	}
 }
