@@ -45,6 +45,7 @@ public class HeroListLayer : LobbyEventUI
     private ManagerRes m_res;
     Dictionary<int, Sprite> skillDic = new Dictionary<int, Sprite>();
     List<HeroListConfig.HeroConfigClass> heroJsonList;
+    Dictionary<GameObject, RenderTexture> heroRenderTextures = new Dictionary<GameObject, RenderTexture>();
     Vector3 defaultHeroHeadLocalPos;
     Vector3 defaultHeroHeadLocalScale;
     Quaternion defaultHeroHeadLocalRotation;
@@ -382,8 +383,16 @@ public class HeroListLayer : LobbyEventUI
             Text itemName = itemObj.transform.Find("Text_name").GetComponent<Text>();
             itemName.text = heroJsonList[i].name;
 
-            // Each call gives every row a new 300x300 render texture for its own preview camera.
+            // Each call gives every row a new 300x300 render texture for its own preview camera,
+            // and releases the one it replaces.
             RenderTexture renderTexture = new RenderTexture(300, 300, 1);  //渲染texture
+            RenderTexture oldRenderTexture;
+            if (heroRenderTextures.TryGetValue(itemObj, out oldRenderTexture) && oldRenderTexture != null)
+            {
+                oldRenderTexture.Release();
+                GameObject.Destroy(oldRenderTexture);
+            }
+            heroRenderTextures[itemObj] = renderTexture;
             RawImage itemRawImg = itemObj.transform.Find("RawImage").GetComponent<RawImage>();
             itemRawImg.texture = renderTexture;
             Camera itemCam = itemObj.transform.Find("Camera_hero").GetComponent<Camera>();
