@@ -45,6 +45,7 @@ public class HeroListLayer : LobbyEventUI
     private ManagerRes m_res;
     Dictionary<int, Sprite> skillDic = new Dictionary<int, Sprite>();
     List<HeroListConfig.HeroConfigClass> heroJsonList;
+    Dictionary<GameObject, RenderTexture> heroRenderTextures = new Dictionary<GameObject, RenderTexture>();
     Vector3 defaultHeroHeadLocalPos;
     Vector3 defaultHeroHeadLocalScale;
     Quaternion defaultHeroHeadLocalRotation;
@@ -246,9 +247,10 @@ public class HeroListLayer : LobbyEventUI
             pos = getIndexByHeroId(chooseHeroId);
         }
         // curChoosePos is still the old index here, so SetChooseItemBg can restore that row's
-        // sprite and the skip checks compare against the previous selection.
-        SetChooseItemBg(pos);
-        changeHeroUi(pos);
+        // sprite and updateHeroAtri's skip check compares against the previous selection. The
+        // rows were just rebuilt, so the highlight and preview are always redrawn.
+        SetChooseItemBg(pos, true);
+        changeHeroUi(pos, true);
         updateHeroAtri(pos);
         curChoosePos = pos;
 
@@ -381,8 +383,16 @@ public class HeroListLayer : LobbyEventUI
             Text itemName = itemObj.transform.Find("Text_name").GetComponent<Text>();
             itemName.text = heroJsonList[i].name;
 
-            // Each call gives every row a new 300x300 render texture for its own preview camera.
+            // Each call gives every row a new 300x300 render texture for its own preview camera,
+            // and releases the one it replaces.
             RenderTexture renderTexture = new RenderTexture(300, 300, 1);  //渲染texture
+            RenderTexture oldRenderTexture;
+            if (heroRenderTextures.TryGetValue(itemObj, out oldRenderTexture) && oldRenderTexture != null)
+            {
+                oldRenderTexture.Release();
+                GameObject.Destroy(oldRenderTexture);
+            }
+            heroRenderTextures[itemObj] = renderTexture;
             RawImage itemRawImg = itemObj.transform.Find("RawImage").GetComponent<RawImage>();
             itemRawImg.texture = renderTexture;
             Camera itemCam = itemObj.transform.Find("Camera_hero").GetComponent<Camera>();
