@@ -33,11 +33,11 @@ namespace CyveNex
 		public void Destroy()
 		{
             // The count is taken once, before the loop, and Close does not change the list.
-            for(int i = m_allNet.Count, ii = 0; ii < i; ii++)
+            for(int count = m_allNet.Count, i = 0; i < count; i++)
 			{
-				if (m_allNet[ii] != null)
+				if (m_allNet[i] != null)
 				{
-					m_allNet[ii].Close();
+					m_allNet[i].Close();
 				}
 			}
 
@@ -53,17 +53,17 @@ namespace CyveNex
 		{
 			// Disconnected entries are set to null rather than removed, so indexes stay stable
 			// during the loop; the slots stay in the list.
-			for(int i = m_allNet.Count, ii = 0; ii < i; ii++)
+			for(int count = m_allNet.Count, i = 0; i < count; i++)
 			{
-				if (m_allNet[ii] != null)
+				if (m_allNet[i] != null)
 				{
-					if (m_allNet[ii].m_bConnect == true)
+					if (m_allNet[i].m_bConnect == true)
 					{
-						m_allNet[ii].Tick();
+						m_allNet[i].Tick();
 					}
 					else
 					{
-						m_allNet[ii] = null;
+						m_allNet[i] = null;
 					}
 				}			
 			}
@@ -78,11 +78,11 @@ namespace CyveNex
 		
 		public void DisconnectAll()
 		{
-			for(int i = m_allNet.Count, ii = 0; ii < i; ii++)
+			for(int count = m_allNet.Count, i = 0; i < count; i++)
 			{
-				if (m_allNet[ii] != null)
+				if (m_allNet[i] != null)
 				{
-					m_allNet[ii].Disconnect();
+					m_allNet[i].Disconnect();
 				}
 			}
 			
@@ -97,9 +97,9 @@ namespace CyveNex
 			if (net != null)          
 			{
 				bool find = false;
-				for(int i = m_allNet.Count, ii = 0; ii < i; ii++)
+				for(int count = m_allNet.Count, i = 0; i < count; i++)
 				{
-					if (m_allNet[ii] == net)
+					if (m_allNet[i] == net)
 					{
 						find = true;
 						break;

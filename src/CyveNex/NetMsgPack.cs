@@ -341,7 +341,7 @@ namespace CyveNex
     /// </summary>
     public class PACK
     {
-        private bool s_encryptEnabled = false;
+        private bool m_encryptEnabled = false;
         public _PACK_HEAD head = new _PACK_HEAD();
         public BufferData bodyBuf = new BufferData();
 
@@ -427,7 +427,7 @@ namespace CyveNex
                 // nLen starts as the capacity of destBuf; Encode may replace it with the encoded
                 // length.
                 int nLen = destBuf.Length;
-                if (s_encryptEnabled)
+                if (m_encryptEnabled)
                 {
                     CyveNex.encryption ecy = new CyveNex.encryption();
                     int nRet = ecy.Encode(sendBuff, sendBuff.Length, destBuf, ref nLen);

@@ -16,16 +16,16 @@ namespace MainLogic
 		{
 			if (!m_eventDictionary.ContainsKey(eventName))
 			{
-				Action<object> callbackThread = null;
-				callbackThread += listener;
+				Action<object> callbacks = null;
+				callbacks += listener;
 				// Adding the same listener twice makes it run twice per dispatch.
-				m_eventDictionary[eventName] = callbackThread;
+				m_eventDictionary[eventName] = callbacks;
 			}
 			else 
 			{
-				Action<object> callbackThread = m_eventDictionary[eventName];
-				callbackThread += listener;
-				m_eventDictionary[eventName] = callbackThread;
+				Action<object> callbacks = m_eventDictionary[eventName];
+				callbacks += listener;
+				m_eventDictionary[eventName] = callbacks;
 			}
 		}
 
@@ -33,11 +33,11 @@ namespace MainLogic
 		{
 			if (m_eventDictionary.ContainsKey(eventName))
 			{
-				Action<object> callbackThread = m_eventDictionary[eventName];
+				Action<object> callbacks = m_eventDictionary[eventName];
 				// Removing the last listener leaves the key mapped to null, which DispatchEvent
 				// checks for.
-				callbackThread -= listener;
-				m_eventDictionary[eventName] = callbackThread;
+				callbacks -= listener;
+				m_eventDictionary[eventName] = callbacks;
 			}
 		}
 
@@ -50,9 +50,9 @@ namespace MainLogic
 		{
 			if (m_eventDictionary.ContainsKey(eventName))
 			{
-				Action<object> callbackThread = m_eventDictionary[eventName];
+				Action<object> callbacks = m_eventDictionary[eventName];
 				// An exception thrown by one listener stops the listeners after it from running.
-				if (callbackThread != null) callbackThread(data);
+				if (callbacks != null) callbacks(data);
 			}
 		}
 

@@ -21,23 +21,23 @@ namespace MainLogic
 	    public bool DispatchMessage(PACK pack)
 	    {
 	        var hasListenners = false;
-	        List<NetMsgProc> msgs = null;
-	        if (m_netMsgDispatch.TryGetValue(pack.head.operateCode, out msgs))
+	        List<NetMsgProc> procs = null;
+	        if (m_netMsgDispatch.TryGetValue(pack.head.operateCode, out procs))
 	        {
-	            for (var i = 0; i < msgs.Count; ++i)
+	            for (var i = 0; i < procs.Count; ++i)
 	            {
-	                if (msgs[i] != null)
+	                if (procs[i] != null)
 	                {
 	                    //## 先重置
 	                    pack.bodyBuf.gSize = 0;
 	                    // The return value counts only handlers that are still live, not null
 	                    // slots.
-	                    msgs[i](pack);
+	                    procs[i](pack);
 	                    hasListenners = true;
 	                }
 	            }
 	            // Takes out just one unregistered slot per dispatch.
-	            msgs.Remove(null);
+	            procs.Remove(null);
 	        }
 	        return hasListenners;
 	    }
@@ -60,20 +60,20 @@ namespace MainLogic
 	        {
 	            m_netMsgDispatch[uMsgID] = new List<NetMsgProc>();
 	        }
-	        var msgs = m_netMsgDispatch[uMsgID];
-	        msgs.Add(proc);
+	        var procs = m_netMsgDispatch[uMsgID];
+	        procs.Add(proc);
 	        return true;
 	    }
 
 	    public void UnregisterNetMsgProc(uint uMsgID, NetMsgProc proc)
 	    {
 	        // Throws KeyNotFoundException if nothing was ever registered for this id.
-	        var msgs = m_netMsgDispatch[uMsgID];
-	        for (var i = 0; i < msgs.Count; ++i)
+	        var procs = m_netMsgDispatch[uMsgID];
+	        for (var i = 0; i < procs.Count; ++i)
 	        {
-	            if (msgs[i] == proc)
+	            if (procs[i] == proc)
 	            {
-	                msgs[i] = null;
+	                procs[i] = null;
 	            }
 	        }
 	    }

@@ -30,7 +30,7 @@ namespace MainLogic
 	        List<ProtoObjectProc> protoObjectDispatchs = null;
 	        // The body is decoded at most once per pack, on the first live handler, and every
 	        // handler then shares that one object.
-	        var createObjectTime = true;
+	        var objectNotCreated = true;
 	        if (m_protoObjectDispatch.TryGetValue(pack.head.operateCode, out protoObjectDispatchs))
 	        {
 	            IProtoObject protoObject = null;
@@ -38,7 +38,7 @@ namespace MainLogic
 	            {
 	                if (protoObjectDispatchs[i] != null)
 	                {
-	                    if (createObjectTime)
+	                    if (objectNotCreated)
 	                    {
 	                        hasListenners = true;
 
@@ -54,7 +54,7 @@ namespace MainLogic
 	                            protoObject.Load(pack.bodyBuf);
 	                        }
 
-	                        createObjectTime = false;
+	                        objectNotCreated = false;
 	                    }
 
 	                    //## 方法分发而已
