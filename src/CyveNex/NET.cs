@@ -692,8 +692,7 @@ namespace CyveNex
                     break;
                 }
                 //得到消息的大小
-                byte[] bTemp = GetMsg(m_iMsgHeadSize);
-                UInt32 iLen = BitConverter.ToUInt16(bTemp,0);
+                UInt32 iLen = BitConverter.ToUInt16(GetMsg(m_iMsgHeadSize),0);
                 
 
                 // Header and body must both be present before anything is consumed. Example:
@@ -709,7 +708,7 @@ namespace CyveNex
                     m_lastActiviTime = System.DateTime.Now;
                     if (OnRecvData != null)
                     {
-                        OnRecvData(this, GetMsg((uint)iLen),(UInt16)iLen);
+                        OnRecvData(this, GetMsg(iLen),(UInt16)iLen);
                     }
 
                 }
@@ -717,7 +716,7 @@ namespace CyveNex
                 {
                     // The body is consumed even if OnRecvData throws, so a bad message is not
                     // delivered again.
-                    DelMsg((uint)iLen);
+                    DelMsg(iLen);
                 }
                 j++;
             }          

@@ -673,7 +673,7 @@ namespace MainLogic
 			buffer.SetValue((ushort)countmBackWardList);
 			for(int i = 0; i < countmBackWardList; i++)
 			{
-				HERO_BACKWARDINFO valueinstance = (HERO_BACKWARDINFO)this.mBackWardList[i];
+				HERO_BACKWARDINFO valueinstance = this.mBackWardList[i];
 				valueinstance.Dump(buffer);
 			}
 		}
@@ -689,7 +689,7 @@ namespace MainLogic
 			ret += "[";
 			for(int i = 0; i < countmBackWardList; i++)
 			{
-				HERO_BACKWARDINFO valueinstance = (HERO_BACKWARDINFO)this.mBackWardList[i];
+				HERO_BACKWARDINFO valueinstance = this.mBackWardList[i];
 				ret += valueinstance.ToString();
 			}
 			ret += "],";
@@ -733,7 +733,7 @@ namespace MainLogic
             buffer.SetValue((ushort)countdamageList);
             for (int i = 0; i < countdamageList; i++)
             {
-                HERO_HP_CHANGE valueinstance = (HERO_HP_CHANGE)this.damageList[i];
+                HERO_HP_CHANGE valueinstance = this.damageList[i];
                 valueinstance.Dump(buffer);
             }
         }
@@ -747,7 +747,7 @@ namespace MainLogic
             ret += "[";
             for (int i = 0; i < countdamageList; i++)
             {
-                HERO_HP_CHANGE valueinstance = (HERO_HP_CHANGE)this.damageList[i];
+                HERO_HP_CHANGE valueinstance = this.damageList[i];
                 ret += valueinstance.ToString();
             }
             ret += "],";
@@ -802,7 +802,7 @@ namespace MainLogic
 			buffer.SetValue((ushort)countposList);
 			for(int i = 0; i < countposList; i++)
 			{
-				PointPosition valueinstance = (PointPosition)this.posList[i];
+				PointPosition valueinstance = this.posList[i];
 				valueinstance.Dump(buffer);
 			}
 			int countdamageList = this.damageList.Count;
@@ -811,7 +811,7 @@ namespace MainLogic
 			buffer.SetValue((ushort)countdamageList);
 			for(int i = 0; i < countdamageList; i++)
 			{
-				HERO_HP_CHANGE valueinstance = (HERO_HP_CHANGE)this.damageList[i];
+				HERO_HP_CHANGE valueinstance = this.damageList[i];
 				valueinstance.Dump(buffer);
 			}
 		}
@@ -825,7 +825,7 @@ namespace MainLogic
 			ret += "[";
 			for(int i = 0; i < countposList; i++)
 			{
-				PointPosition valueinstance = (PointPosition)this.posList[i];
+				PointPosition valueinstance = this.posList[i];
 				ret += valueinstance.ToString();
 			}
 			ret += "],";
@@ -835,7 +835,7 @@ namespace MainLogic
 			ret += "[";
 			for(int i = 0; i < countdamageList; i++)
 			{
-				HERO_HP_CHANGE valueinstance = (HERO_HP_CHANGE)this.damageList[i];
+				HERO_HP_CHANGE valueinstance = this.damageList[i];
 				ret += valueinstance.ToString();
 			}
 			ret += "],";
