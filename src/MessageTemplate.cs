@@ -23,13 +23,13 @@ public partial class MessageTemplate
             temKey += key.ToString() + ":";
         }
         List<MessageTemplate> li = new List<MessageTemplate>();
-        foreach (var key in msData)
+        foreach (var entry in msData)
         {
             // The colon added to each stored key lets an exact key match too; "Survey" never
             // matches "SurveyX:...". No keys gives an empty prefix and returns every entry.
-            if ((key.Key.ToString() + ":").StartsWith(temKey))
+            if ((entry.Key.ToString() + ":").StartsWith(temKey))
             {
-                li.Add(key.Value);
+                li.Add(entry.Value);
             }
         }
         return li;

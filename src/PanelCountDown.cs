@@ -11,10 +11,10 @@ using MainLogic;
 public class PanelCountDown : MonoBehaviour {
     MLLobby m_lobby;
     float restTime;
-    float restTime_;
+    float initialRestTime;
     Image fireImg;
     Image numberImg;
-    int par = 3;
+    int nextDigit = 3;
     int time;
     bool isOver;
 
@@ -22,20 +22,20 @@ public class PanelCountDown : MonoBehaviour {
         m_lobby = MLFramework.Lobby;
         if (m_lobby.m_lobbyData.startCountTime != null) {
             // Seconds left of the nine-second window. Example: 4.5 seconds after startCountTime
-            // gives 4.5, so Floor(4.5/0.7) = 6 and par stays 3.
+            // gives 4.5, so Floor(4.5/0.7) = 6 and nextDigit stays 3.
             restTime = 9 - (float)(DateTime.Now - (DateTime)m_lobby.m_lobbyData.startCountTime).TotalSeconds;
-            restTime_ = restTime;
+            initialRestTime = restTime;
         }
         time = (int)Math.Floor(restTime / 0.7);
         if (time > 3)
         {
-            par = 3;
+            nextDigit = 3;
         }
         else
         {
             // A late join starts lower: 1.5 seconds left gives Floor(1.5/0.7) = 2, so the
             // countdown begins at 2.
-            par = time;
+            nextDigit = time;
         }
     }
 
@@ -50,13 +50,13 @@ public class PanelCountDown : MonoBehaviour {
         if (restTime >= 0) {
 
             restTime -= Time.deltaTime;
-            // When the time left drops below par*0.7 (2.1, 1.4, 0.7), the next digit shows.
-            // Decrementing par lets each threshold fire only once.
-            if (restTime < par * 0.7) {
-                ShowAndPlayAnim(par);
-                par--;
+            // When the time left drops below nextDigit*0.7 (2.1, 1.4, 0.7), the next digit shows.
+            // Decrementing nextDigit lets each threshold fire only once.
+            if (restTime < nextDigit * 0.7) {
+                ShowAndPlayAnim(nextDigit);
+                nextDigit--;
             }
-        } else if (!isOver && restTime_ >= 0f) {
+        } else if (!isOver && initialRestTime >= 0f) {
             isOver = true;
             ShowAndPlayAnim(0);
         }

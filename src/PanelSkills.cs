@@ -68,20 +68,20 @@ public class PanelSkills : MonoBehaviour {
     }
 
     void GetCurSkillList() {
-        List<Spell> list = SpellConfigReader.Instance.spells;
-        List<int> lis = m_lobby.RoomInfo.battleSpellList;
+        List<Spell> allSpells = SpellConfigReader.Instance.spells;
+        List<int> roomSpellIds = m_lobby.RoomInfo.battleSpellList;
         // With no room spells, curSpells stays empty and the next Show tries again.
-        if (lis == null || lis.Count == 0) {
+        if (roomSpellIds == null || roomSpellIds.Count == 0) {
             return;
         }
         curSpells.Clear();
 
         // Keeps the room's order. Ids missing from the config are skipped, and a repeated id adds
         // the spell again.
-        for (int i = 0; i < lis.Count; i++) {
-            for (int j = 0; j < list.Count; j++) {
-                if (lis[i] == list[j].id) {
-                    curSpells.Add(list[j]);
+        for (int i = 0; i < roomSpellIds.Count; i++) {
+            for (int j = 0; j < allSpells.Count; j++) {
+                if (roomSpellIds[i] == allSpells[j].id) {
+                    curSpells.Add(allSpells[j]);
                     break;
                 }
             }

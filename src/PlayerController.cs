@@ -585,9 +585,7 @@ public class PlayerController : MonoBehaviour
 
     bool IsHighLighter()
     {
-        bool value = true;
-        bool ret = GetComponent<Highlighter>().constant == value;
-        return ret;
+        return GetComponent<Highlighter>().constant;
     }
 
     void UpdateHPUI()
@@ -952,8 +950,8 @@ public class PlayerController : MonoBehaviour
             return;
 
         float verticalSpeed = Mathf.Sqrt(Mathf.Abs(gravity * 2 * jumpHeight));
-        float jumpTimeTmp = Mathf.Abs(verticalSpeed / gravity);
-        jumpTime = jumpTimeTmp * 2;
+        float riseTime = Mathf.Abs(verticalSpeed / gravity);
+        jumpTime = riseTime * 2;
 
         Vector3 dir = dest - transform.position;
         dir /= jumpTime;
@@ -972,8 +970,8 @@ public class PlayerController : MonoBehaviour
     {
         UpdateHPUI();
 
-        Vector3 a = Vector3.RotateTowards(transform.forward, movement, turnSpeed * Time.deltaTime,0);
-        transform.rotation = Quaternion.LookRotation(a);
+        Vector3 newForward = Vector3.RotateTowards(transform.forward, movement, turnSpeed * Time.deltaTime,0);
+        transform.rotation = Quaternion.LookRotation(newForward);
 
         if (isJump)
         {            

@@ -126,20 +126,20 @@ public class PopupMenu : MonoBehaviour {
 		{
 			hListBtn[i].gameObject.SetActive(true);
 
-			var action = hListBtn[i].transform;
+			var btnTransform = hListBtn[i].transform;
 
-			action.DOLocalMoveX(-buttonPosition.x*(i+1),time,false).SetEase(ease);
+			btnTransform.DOLocalMoveX(-buttonPosition.x*(i+1),time,false).SetEase(ease);
 		}
 
 		for(int i=0;i<vListBtn.Count;i++)
 		{
 			vListBtn[i].gameObject.SetActive(true);
 
-			var action = vListBtn[i].transform;
+			var btnTransform = vListBtn[i].transform;
 
 				if(vListBtn[i].name == "VoiceBtn")
 				{
-					action.DOLocalMoveY(buttonPosition.y*(i+1),time,false).SetEase(ease);
+					btnTransform.DOLocalMoveY(buttonPosition.y*(i+1),time,false).SetEase(ease);
 					// This empty tween only serves as a timer: it re-enables input after `time`
 					// seconds, once the slide has finished.
 					DOTween.To(() => 0,  (int v) => {  }, 0, time).OnComplete(() => {
@@ -148,7 +148,7 @@ public class PopupMenu : MonoBehaviour {
 				}
 				else
 				{
-					action.DOLocalMoveY(buttonPosition.y*(i+1),time,false).SetEase(ease);
+					btnTransform.DOLocalMoveY(buttonPosition.y*(i+1),time,false).SetEase(ease);
 				}
 
 		}
@@ -176,18 +176,18 @@ public class PopupMenu : MonoBehaviour {
 			// The buttons are shown again so the slide back is visible. Each one hides itself when
 			// its own tween completes.
 			hListBtn[i].gameObject.SetActive(true);
-			var action = hListBtn[i].transform;
-			action.DOLocalMoveX(0,time,false).SetEase(Ease.InSine).OnComplete(()=>{
-				action.gameObject.SetActive(false);
+			var btnTransform = hListBtn[i].transform;
+			btnTransform.DOLocalMoveX(0,time,false).SetEase(Ease.InSine).OnComplete(()=>{
+				btnTransform.gameObject.SetActive(false);
 			});
 		}
 
 		for(int i=0;i<vListBtn.Count;i++)
 		{
 			vListBtn[i].gameObject.SetActive(true);
-			var action = vListBtn[i].transform;
-			action.DOLocalMoveY(0,time,false).SetEase(Ease.InSine).OnComplete(()=>{
-				action.gameObject.SetActive(false);
+			var btnTransform = vListBtn[i].transform;
+			btnTransform.DOLocalMoveY(0,time,false).SetEase(Ease.InSine).OnComplete(()=>{
+				btnTransform.gameObject.SetActive(false);
 			});
 
 			if(vListBtn[i].name == "VoiceBtn")

@@ -6,7 +6,7 @@ using UnityEngine.UI;
 /// </summary>
 public class RTController : MonoBehaviour
 {   
-    private int testCount = 5;
+    private int framesLeft = 5;
 	// Use this for initialization
 	void Start()
     {
@@ -16,15 +16,15 @@ public class RTController : MonoBehaviour
 	// Update is called once per frame
 	void Update()
     {
-        testCount = testCount-1;
+        framesLeft = framesLeft-1;
         // The check is == rather than <=, so the camera is disabled only once, and the counter
         // keeps going negative until the next reset.
-        if (testCount == 0)
+        if (framesLeft == 0)
             this.transform.Find("Camera_hero").GetComponent<Camera>().enabled=false;
 	}
     public void ResetCount() 
     {
         this.transform.Find("Camera_hero").GetComponent<Camera>().enabled = true;
-        this.testCount=5;
+        this.framesLeft=5;
     }
 }

@@ -30,13 +30,13 @@ public partial class RoleTemplate
             temKey += key.ToString() + ":";
         }
         List<RoleTemplate> li = new List<RoleTemplate>();
-        foreach (var key in msData)
+        foreach (var entry in msData)
         {
             // The order of the returned list follows the dictionary's enumeration, which is not
             // guaranteed to match insertion order.
-            if ((key.Key.ToString() + ":").StartsWith(temKey))
+            if ((entry.Key.ToString() + ":").StartsWith(temKey))
             {
-                li.Add(key.Value);
+                li.Add(entry.Value);
             }
         }
         return li;

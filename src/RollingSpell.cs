@@ -56,14 +56,14 @@ public class RollingSpell : MonoBehaviour
             }
             else
             {
-                GameObject newTransform = GameObject.Instantiate(m_imageTemplate.gameObject);
-                newTransform.transform.SetParent(m_content, false);
-                newTransform.SetActive(true);
+                GameObject newRow = GameObject.Instantiate(m_imageTemplate.gameObject);
+                newRow.transform.SetParent(m_content, false);
+                newRow.SetActive(true);
 
-                child = newTransform.transform;
+                child = newRow.transform;
             }
-            Image spellSprite = child.Find("Image").GetComponent<Image>();
-            spellSprite.sprite = Resources.Load<Sprite>(string.Format("pictures/SpellIcon/{0}", spells[i]));
+            Image spellImage = child.Find("Image").GetComponent<Image>();
+            spellImage.sprite = Resources.Load<Sprite>(string.Format("pictures/SpellIcon/{0}", spells[i]));
         }
 
         Animator animator = m_content.GetComponent<Animator>();

@@ -14,16 +14,16 @@ public class SoundTemplate {
     /// </summary>
     public static System.Collections.Generic.List<SoundTemplate> Lis(params object[] keys) {
         Dic();
-        string f = string.Empty;
+        string prefix = string.Empty;
         // With no keys the prefix stays empty and every entry is returned.
-        foreach (object ch in keys) {
-            f += ch.ToString() + ":";
+        foreach (object key in keys) {
+            prefix += key.ToString() + ":";
         }
         System.Collections.Generic.List<SoundTemplate> l = new System.Collections.Generic.List<SoundTemplate>();
         // Entries come out in dictionary enumeration order, not sorted by key.
         foreach (System.Collections.Generic.KeyValuePair<string, SoundTemplate> vk in msData)
         {
-            if ((vk.Key.ToString() + ":").StartsWith(f))
+            if ((vk.Key.ToString() + ":").StartsWith(prefix))
             {
                 l.Add(vk.Value);
             }
@@ -124,8 +124,8 @@ public class SoundTemplate {
                 b.Append(":").Append(keys[i].ToString());
 			}
         }
-		SoundTemplate b2;
-		return msData.TryGetValue(b.ToString(), out b2) ? b2 : null;
+		SoundTemplate template;
+		return msData.TryGetValue(b.ToString(), out template) ? template : null;
     }
 	protected static System.Collections.Generic.Dictionary<string, SoundTemplate> msData = new System.Collections.Generic.Dictionary<string, SoundTemplate>();
 	protected static bool msIsInit = false;

@@ -81,10 +81,10 @@ public class StaticSplash : MonoBehaviour
 
         // The viewport's top-right corner at distance 1 is half the visible size in local space;
         // doubling it gives the full width and height of the view at z = 1, where the quad sits.
-        Vector3 moveVect = splashCamera.ViewportToWorldPoint(new Vector3(1, 1, 1));
-        moveVect = transform.worldToLocalMatrix.MultiplyPoint(moveVect);
-        moveVect *= 2;
-        moveVect.z = 1; 
+        Vector3 viewSize = splashCamera.ViewportToWorldPoint(new Vector3(1, 1, 1));
+        viewSize = transform.worldToLocalMatrix.MultiplyPoint(viewSize);
+        viewSize *= 2;
+        viewSize.z = 1; 
 
         mSplashQuad = new GameObject("__splashQuad");
         mSplashQuad.AddComponent<MeshFilter>().mesh = mesh;
@@ -100,11 +100,11 @@ public class StaticSplash : MonoBehaviour
         // 2×1 view with a 1000×1000 image gives scale 0.002 and a 2×2 quad.
         if (tex) {
             //平铺
-            float scale = Mathf.Max(moveVect.y / tex.height, moveVect.x / tex.width);
+            float scale = Mathf.Max(viewSize.y / tex.height, viewSize.x / tex.width);
             mSplashQuad.transform.localScale = new Vector3(tex.width, tex.height) * scale;
         } else {
             // Without a texture the unit quad is stretched to exactly fill the view.
-            mSplashQuad.transform.localScale = moveVect;
+            mSplashQuad.transform.localScale = viewSize;
         }
     }
     Texture2D LoadSplashTexture()

@@ -15,8 +15,8 @@ public class TestAds : MonoBehaviour {
 
     protected void OnClickPlay()
     {
-        string gamename = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name;
-        switch (gamename)
+        string buttonName = UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name;
+        switch (buttonName)
         {
             case "Btn_Play"://播放视频
                 UpArpuCallbackListener upArpuCallback = new UpArpuCallbackListener();

@@ -186,18 +186,18 @@ public class TreasuresLayer : LobbyEventUI
         user_open_box_result_ack.award = new List<SignInAward>();
         for (int i = 0; i < 3; i++)
         {
-            var tmp = new SignInAward();
+            var award = new SignInAward();
             if (i != 2)
             {
-                tmp.type = Box_Award_Type.Box_Award_Type_Gold;
+                award.type = Box_Award_Type.Box_Award_Type_Gold;
                 // Random.Range with ints excludes the upper bound, giving 34 to 66.
-                tmp.num = Random.Range(34, 67);
+                award.num = Random.Range(34, 67);
             }
             else {
-                tmp.type = Box_Award_Type.Box_Award_Type_Hero;
-                tmp.num = 2;
+                award.type = Box_Award_Type.Box_Award_Type_Hero;
+                award.num = 2;
             }
-            user_open_box_result_ack.award.Add(tmp);
+            user_open_box_result_ack.award.Add(award);
         }
         OnTreasureBoxOpen(user_open_box_result_ack);
     }

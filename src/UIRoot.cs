@@ -43,18 +43,18 @@ public class UIRoot : LobbyEventUI
     /// </summary>
     void Update()
     {
-        bool t = true;
+        bool onlyLobbyOpen = true;
         for (int i = 0; i < transform.childCount; i++)
         {
             var child = transform.GetChild(i);
             if (child.gameObject.activeSelf && !child.gameObject.name.Equals("Panel_lobby"))
             {
-                t = false;
+                onlyLobbyOpen = false;
                 break;
             }
         }
 
-        if (t)
+        if (onlyLobbyOpen)
         {
             // Only one queued pop-up is shown per idle frame; it becomes active and blocks the
             // next until closed.

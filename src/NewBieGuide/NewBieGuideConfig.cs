@@ -320,10 +320,10 @@ namespace NewBieGuide
             // Aims at the RealPosition chosen in the tip, not at the cell the hero jumped to.
             enermy0.DestPosition = mapTarget1.RealPosition;
             spellCast.PushCast(0, 10006, enermy0);
-            HeroTarget enermy1 = new HeroTarget();
+            HeroTarget playerHero = new HeroTarget();
             // Hero 2 fights back at hero 0, the player.
-            enermy1.HeroIndex = 0;
-            spellCast.PushCast(2, 10005, enermy1);
+            playerHero.HeroIndex = 0;
+            spellCast.PushCast(2, 10005, playerHero);
             spellCast.Duration = 6;
             PushStep(spellCast);
           
