@@ -25,9 +25,9 @@ public class BattleGuide : MonoBehaviour, INewBiewGuidBehavior
 
         Transform tf = GameObject.FindWithTag("UI").transform.Find("NewBieGuide");
         tf.gameObject.SetActive(true);
-        NewBieGuideController electTest = tf.GetComponent<NewBieGuideController>();
-        electTest.Attach(this);
-        electTest.enabled = true;
+        NewBieGuideController guideController = tf.GetComponent<NewBieGuideController>();
+        guideController.Attach(this);
+        guideController.enabled = true;
     }
 
     void SetCameraPrepare()
@@ -200,19 +200,19 @@ public class BattleGuide : MonoBehaviour, INewBiewGuidBehavior
     void element(int hero, int type, bool replace = false)
     {
         GameObject go = battleMgn.GetPlayerByUserID(hero);
-        int b = go.GetComponent<PlayerController>().GetElemID();
-        int c = go.GetComponent<PlayerController>().GetElemCount();
+        int curElemId = go.GetComponent<PlayerController>().GetElemID();
+        int elemCount = go.GetComponent<PlayerController>().GetElemCount();
         // Only the lowest byte of the element count is used, so counts above 255 wrap.
-        byte[] d = System.BitConverter.GetBytes(c);
+        byte[] elemCountBytes = System.BitConverter.GetBytes(elemCount);
 
         HERO_ELEMENT_DATA elem = new HERO_ELEMENT_DATA();
         elem.userID = hero;
         elem.eEType = (eElementType)type;
         // Same element stacks up to 3. With replace, going past 3 clears the element instead, e.g.
         // count 3 plus one becomes None with 0.
-        if (type == b)
+        if (type == curElemId)
         {
-            elem.elementNum = d[0];
+            elem.elementNum = elemCountBytes[0];
             elem.elementNum++;
             if (elem.elementNum > 3)
             {

@@ -1353,9 +1353,9 @@ public class BattleMgn : MonoBehaviour
         CalcCollideList();
         bool need2Collide = false;
 
-        foreach (int craid in tileDictionary.Keys)
+        foreach (int tileKey in tileDictionary.Keys)
         {
-            ArrayList collideList = tileDictionary[craid];
+            ArrayList collideList = tileDictionary[tileKey];
             if (collideList.Count > 1)
             {
                 need2Collide = true;
@@ -1628,22 +1628,22 @@ public class BattleMgn : MonoBehaviour
             Vector2Int tile = players[i].GetComponent<PlayerController>().TilePos;
             // Packs the tile into one key as x*100+y. This stays unique only while y is between 0
             // and 99, and x and y stay non-negative.
-            int craid = tile.x * 100 + tile.y;
-            if (!tileDictionary.ContainsKey(craid))
+            int tileKey = tile.x * 100 + tile.y;
+            if (!tileDictionary.ContainsKey(tileKey))
             {
                 ArrayList list = new ArrayList();
-                tileDictionary.Add(craid, list);
+                tileDictionary.Add(tileKey, list);
             }
-            tileDictionary[craid].Add(players[i]);
+            tileDictionary[tileKey].Add(players[i]);
         }
     }
 
     public void ProcessPlayerCollide()
     {
         CalcCollideList();
-        foreach (int craid in tileDictionary.Keys)
+        foreach (int tileKey in tileDictionary.Keys)
         {
-            ArrayList collideList = tileDictionary[craid];
+            ArrayList collideList = tileDictionary[tileKey];
             if (collideList.Count > 1)
             {
                 PlayerCollide(collideList);
@@ -1724,20 +1724,20 @@ public class BattleMgn : MonoBehaviour
     {
         Transform uiRoot = GameObject.FindWithTag("UI").transform;
 
-        GameObject r1 = uiRoot.Find("game/roundInfo/round_wait").gameObject;
-        GameObject r2 = uiRoot.Find("game/roundInfo/round_battle").gameObject;
+        GameObject roundWait = uiRoot.Find("game/roundInfo/round_wait").gameObject;
+        GameObject roundBattle = uiRoot.Find("game/roundInfo/round_battle").gameObject;
 
-        r1.SetActive(false);
+        roundWait.SetActive(false);
         // Both round markers are hidden first so that exactly one of them stays visible.
-        r2.SetActive(false);
+        roundBattle.SetActive(false);
 
         if (bFight)
         {
-            r2.SetActive(true);
+            roundBattle.SetActive(true);
         }
         else
         {
-            r1.SetActive(true);
+            roundWait.SetActive(true);
         }
     }
 

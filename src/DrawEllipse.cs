@@ -31,17 +31,17 @@ public class DrawEllipse : MonoBehaviour
     public List<Vector3> GetPoints()
     {
         // Count must exceed 1; with Count 150 each step is 2.792527/149.
-        var leaveCross = 2.792527f / (Count - 1);//平均分割夹角所占的角度
-        var position = 0.17453294f - leaveCross;
+        var angleStep = 2.792527f / (Count - 1);//平均分割夹角所占的角度
+        var angle = 0.17453294f - angleStep;
         var pos = Vector3.zero;
 
         List<Vector3> list = new List<Vector3>();
 
         for (int i = 0; i < Count; i++)
         {
-            position += leaveCross;
-            pos.z = B * Mathf.Sin(position);//z
-            pos.x = A * Mathf.Cos(position);//x
+            angle += angleStep;
+            pos.z = B * Mathf.Sin(angle);//z
+            pos.x = A * Mathf.Cos(angle);//x
 
             // Offset by position only; rotation and scale of the transform are ignored.
             list.Add(pos + transform.position);
@@ -55,17 +55,17 @@ public class DrawEllipse : MonoBehaviour
     /// </summary>
     public List<Vector3> GetLocalPoints()
     {
-        var leaveCross = 2.792527f / (Count - 1);//平均分割夹角所占的角度
-        var position = 0.17453294f - leaveCross;
+        var angleStep = 2.792527f / (Count - 1);//平均分割夹角所占的角度
+        var angle = 0.17453294f - angleStep;
         var pos = Vector3.zero;
 
         List<Vector3> list = new List<Vector3>();
 
         for (int i = 0; i < Count; i++)
         {
-            position += leaveCross;
-            pos.z = B * Mathf.Sin(position);//z
-            pos.x = A * Mathf.Cos(position);//x
+            angle += angleStep;
+            pos.z = B * Mathf.Sin(angle);//z
+            pos.x = A * Mathf.Cos(angle);//x
 
             list.Add(pos);
         }

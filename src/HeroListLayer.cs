@@ -207,27 +207,27 @@ public class HeroListLayer : LobbyEventUI
                 }
             }
         }
-        List<HeroListConfig.HeroConfigClass> aList = new List<HeroListConfig.HeroConfigClass>();  // 已解锁
-        List<HeroListConfig.HeroConfigClass> bList = new List<HeroListConfig.HeroConfigClass>();  // 未解锁
+        List<HeroListConfig.HeroConfigClass> unlockedList = new List<HeroListConfig.HeroConfigClass>();  // 已解锁
+        List<HeroListConfig.HeroConfigClass> lockedList = new List<HeroListConfig.HeroConfigClass>();  // 未解锁
         for (int i = 0; i < heroJsonList.Count; i++)
         {
             if (heroJsonList[i].isUnlock)
             {
-                aList.Add(heroJsonList[i]);
+                unlockedList.Add(heroJsonList[i]);
             }
             else
             {
-                bList.Add(heroJsonList[i]);
+                lockedList.Add(heroJsonList[i]);
             }
         }
 
-        aList.Sort((x, y) => { return x.id.CompareTo(y.id); });
-        bList.Sort((x, y) => { return x.id.CompareTo(y.id); });
+        unlockedList.Sort((x, y) => { return x.id.CompareTo(y.id); });
+        lockedList.Sort((x, y) => { return x.id.CompareTo(y.id); });
         heroJsonList.Clear();
-        // heroJsonList now refers to aList; the list cleared above is the old one and is not used
+        // heroJsonList now refers to unlockedList; the list cleared above is the old one and is not used
         // again.
-        heroJsonList = aList;
-        heroJsonList.AddRange(bList);
+        heroJsonList = unlockedList;
+        heroJsonList.AddRange(lockedList);
         SetListData();   // 填充数据
 
         // On the first open the default hero is selected; afterwards the hero the player last
@@ -488,12 +488,12 @@ public class HeroListLayer : LobbyEventUI
         {
             Destroy(heroCamera.transform.GetChild(0).gameObject);
         }
-        GameObject Prefab = GameObject.Instantiate(heroFactory.GetHeroByID(heroJsonList[index].id));
-        Prefab.transform.SetParent(heroCamera.transform, false); ;
-        Prefab.transform.localPosition = defaultHeroLocalPos;
-        Prefab.transform.localRotation = defaultHeroLocalRotation;
-        Prefab.transform.localScale = defaultHeroLocalScale;
-        rawImage.transform.GetComponent<DragRotation>().m_rotateObject = Prefab;
+        GameObject heroObj = GameObject.Instantiate(heroFactory.GetHeroByID(heroJsonList[index].id));
+        heroObj.transform.SetParent(heroCamera.transform, false); ;
+        heroObj.transform.localPosition = defaultHeroLocalPos;
+        heroObj.transform.localRotation = defaultHeroLocalRotation;
+        heroObj.transform.localScale = defaultHeroLocalScale;
+        rawImage.transform.GetComponent<DragRotation>().m_rotateObject = heroObj;
         text_heroName.text = heroJsonList[index].name;
 
         int getcondition = heroJsonList[index].getcondition;

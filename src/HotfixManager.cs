@@ -17,21 +17,21 @@ public class HotfixManager : MonoBehaviour
     {
         LuaEnv luaenv = new LuaEnv();
         
-        XmlDocument Test = new XmlDocument();
+        XmlDocument hotfixDoc = new XmlDocument();
         TextAsset textAsset = Resources.Load<TextAsset>("Hotfix");
         XmlReader reader = XmlReader.Create(new StringReader(textAsset.text));
-        Test.Load(reader);
-        string HotLu = string.Empty;
-        foreach (XmlElement element in Test.ChildNodes[0])
+        hotfixDoc.Load(reader);
+        string hotfixChunk = string.Empty;
+        foreach (XmlElement element in hotfixDoc.ChildNodes[0])
         {            
-                foreach (XmlElement Emt in element)
+                foreach (XmlElement methodElement in element)
                 {
                     // Each child of the root names a class, and each grandchild names a method
                     // whose Fun attribute holds the Lua replacement, giving one xlua.hotfix call
                     // per method.
-                    HotLu = string.Format("xlua.hotfix({0}, '{1}', {2})", element.Name, Emt.Name, Emt.GetAttribute("Fun"));
-                    Debug.Log(HotLu);
-                    luaenv.DoString(HotLu);
+                    hotfixChunk = string.Format("xlua.hotfix({0}, '{1}', {2})", element.Name, methodElement.Name, methodElement.GetAttribute("Fun"));
+                    Debug.Log(hotfixChunk);
+                    luaenv.DoString(hotfixChunk);
                 }
             
         }

@@ -94,17 +94,17 @@ public class KillBroad : MonoBehaviour
             delayTime = 1.5f;
             EffectAudio.PlayKillAudio(kills);
             PlayerInfo killer = MLFramework.Lobby.RoomInfo.GetPlayerByUserID(userId);
-            PlayerInfo deader = MLFramework.Lobby.RoomInfo.GetPlayerByUserID(deadId);
+            PlayerInfo victim = MLFramework.Lobby.RoomInfo.GetPlayerByUserID(deadId);
             if (kills == 1)
             {
                 go = Instantiate(killItem);
                 Image killedHeadImg = go.transform.Find("killedheadImg").GetComponent<Image>();
                 Text killedName = go.transform.Find("killedName").GetComponent<Text>();
 
-                String heroPath = String.Format("pictures/HeroIcon/{0}", deader.defaultHeroID);
+                String heroPath = String.Format("pictures/HeroIcon/{0}", victim.defaultHeroID);
                 killedHeadImg.sprite = Resources.Load<Sprite>(heroPath);
 
-                killedName.text = deader.name;
+                killedName.text = victim.name;
             }
             else if (kills == 5)
             {

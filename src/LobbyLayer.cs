@@ -314,14 +314,14 @@ public class LobbyLayer : LobbyEventUI
             // one after another.
             seq.AppendInterval(i * 0.02f + 0.3f);
             //随机生成出生圆上的点坐标，出生点偏移 替换掉原来的随机数条件
-            float radius = 30;          //半径
-            float angle = 100f;         //弧度
+            float minRadius = 30;       //半径
+            float maxRadius = 100f;     //弧度
 
-            float hudu = UnityEngine.Random.Range(0f, 360f);
+            float scatterAngle = UnityEngine.Random.Range(0f, 360f);
             // The scatter offset has a random length between 30 and 100 units in a random
             // direction; Math.Cos and Math.Sin read the angle as radians.
-            float angle1 = UnityEngine.Random.Range(radius, angle);
-            Vector2 birthRandomOffset = new Vector2(angle1 * (float)Math.Cos(hudu), angle1 * (float)Math.Sin(hudu));
+            float scatterRadius = UnityEngine.Random.Range(minRadius, maxRadius);
+            Vector2 birthRandomOffset = new Vector2(scatterRadius * (float)Math.Cos(scatterAngle), scatterRadius * (float)Math.Sin(scatterAngle));
             seq.Append(medalImg.rectTransform.DOAnchorPos(debrisBorn + birthRandomOffset, 0.1f, false));
             // The wait grows with the number of medals, so bigger bursts hang in the air a little
             // longer before flying.
@@ -415,12 +415,12 @@ public class LobbyLayer : LobbyEventUI
             var seq = DOTween.Sequence();
             seq.AppendInterval(i * 0.02f + 0.3f);
             //随机生成出生圆上的点坐标，出生点偏移 替换掉原来的随机数条件
-            float radius = 30;          //半径
-            float angle = 100f;         //弧度
+            float minRadius = 30;       //半径
+            float maxRadius = 100f;     //弧度
 
-            float hudu = UnityEngine.Random.Range(0f, 360f);
-            float angle1 = UnityEngine.Random.Range(radius, angle);
-            Vector2 birthRandomOffset = new Vector2(angle1 * (float)Math.Cos(hudu), angle1 * (float)Math.Sin(hudu));
+            float scatterAngle = UnityEngine.Random.Range(0f, 360f);
+            float scatterRadius = UnityEngine.Random.Range(minRadius, maxRadius);
+            Vector2 birthRandomOffset = new Vector2(scatterRadius * (float)Math.Cos(scatterAngle), scatterRadius * (float)Math.Sin(scatterAngle));
             seq.Append(goldRT.DOAnchorPos(debrisBorn + birthRandomOffset, 0.1f, false));
             seq.AppendInterval(step * 0.02f);
             //将金币进行飞行

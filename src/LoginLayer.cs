@@ -95,14 +95,14 @@ public class LoginLayer : LobbyEventUI
                 input.text = key;
             }
             var goIp = m_debugUI.Find("InputField_serverHost");
-            var ip = goIp.GetComponent<InputField>();
+            var hostInput = goIp.GetComponent<InputField>();
             var goPort = m_debugUI.Find("InputField_serverPort");
-            var port = goPort.GetComponent<InputField>();
+            var portInput = goPort.GetComponent<InputField>();
 
-            string serverHost = ip.text;
+            string serverHost = hostInput.text;
             // Convert.ToInt32 throws on non-numeric port text, which stops the login before
             // anything is saved.
-            int serverPort = Convert.ToInt32(port.text);
+            int serverPort = Convert.ToInt32(portInput.text);
             // The chosen host and port are saved in PlayerPrefs.
             PlayerPrefs.SetString("ServerHost", serverHost);
             PlayerPrefs.SetInt("ServerPort", serverPort);
