@@ -147,8 +147,8 @@ public class BattleMgn : MonoBehaviour
             }
         }
 
-        // A sleepTimeout of -1 keeps the screen awake during the battle.
-        Screen.sleepTimeout = -1;
+        // NeverSleep keeps the screen awake during the battle.
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         ListenEvent();
         // Message handling is resumed only after the listeners are registered, so no packet
         // arrives before there is a handler for it.
@@ -388,8 +388,7 @@ public class BattleMgn : MonoBehaviour
 
     public GameObject GetMaster()
     {
-        GameObject obj = GetPlayerByUserID(master.id);
-        return obj;
+        return GetPlayerByUserID(master.id);
     }
 
     Vector2Int GetMasterTile()
@@ -424,7 +423,7 @@ public class BattleMgn : MonoBehaviour
     GameObject GenPlayerByHeroID(int heroID)
     {
         // Every hero gets a Highlighter and PlayerController and sits on layer 10.
-        GameObject obj = (GameObject)Instantiate(heroFactory.GetComponent<HeroFactory>().GetHeroByID(heroID));
+        GameObject obj = Instantiate(heroFactory.GetComponent<HeroFactory>().GetHeroByID(heroID));
 
         obj.AddComponent<HighlightingSystem.Highlighter>();
         obj.AddComponent<PlayerController>();
@@ -443,7 +442,7 @@ public class BattleMgn : MonoBehaviour
         GameObject tilePrefab = Resources.Load<GameObject>("BattleRes/Prefabs/tileZone");
         GameObject selectPrefab = Resources.Load<GameObject>("BattleRes/Prefabs/tileSelect");
 
-        tilesJumpSelect = (GameObject)Instantiate(selectPrefab);
+        tilesJumpSelect = Instantiate(selectPrefab);
         tilesJumpSelect.SetActive(false);
         tilesJumpSelect.transform.SetParent(GameObject.Find("Tiles").transform);
 
@@ -451,9 +450,9 @@ public class BattleMgn : MonoBehaviour
         // size.
         for (int i = 0; i < tilesCanJump.Length; i++)
         {
-            tilesCanJump[i] = (GameObject)Instantiate(prefab);
+            tilesCanJump[i] = Instantiate(prefab);
             tilesCanJump[i].SetActive(false);
-            tilesZone[i] = (GameObject)Instantiate(tilePrefab);
+            tilesZone[i] = Instantiate(tilePrefab);
             tilesZone[i].SetActive(false);
 
             tilesCanJump[i].transform.SetParent(GameObject.Find("Tiles").transform);

@@ -329,8 +329,8 @@ public class TileTool
     }
     public Vector3 GetBackUpSkillCenterPos(int x)
     {
-        // The reserve row sits 0.75 units past the centre of board row 6.
-        Vector3 pos = GetTileCenterPos(x, 6);
+        // The reserve row sits 0.75 units past the centre of the last board row.
+        Vector3 pos = GetTileCenterPos(x, tileYMax);
         pos += yDirection * 0.75f;
         return pos;
     }
