@@ -20,8 +20,7 @@ public class CheckinConfig
     {
         // A missing asset makes config null, and config.text then throws.
         TextAsset config = (TextAsset)Resources.Load(s_configPath);
-        List<CheckinClass> tmplist  = JsonMapper.ToObject<List<CheckinClass>>(config.text);
-        checkinList = tmplist;
+        checkinList = JsonMapper.ToObject<List<CheckinClass>>(config.text);
         return checkinList;
     }
     

@@ -222,8 +222,7 @@ public class CheckinLayer : LobbyEventUI
                 {
                     Image_hero.gameObject.SetActive(false);
                     Image_coin.gameObject.SetActive(false);
-                    int t_index = i;
-                    SetHeroHead(t_rootOBj, n, t_index);
+                    SetHeroHead(t_rootOBj, n, i);
                 }
             }
         }
@@ -294,8 +293,7 @@ public class CheckinLayer : LobbyEventUI
                     {
                         Image_hero.gameObject.SetActive(false);
                         Image_coin.gameObject.SetActive(false);
-                        int t_index = i;
-                        SetHeroHead(t_rootOBj, n, t_index);
+                        SetHeroHead(t_rootOBj, n, i);
                     }
                 }
             }
@@ -314,7 +312,7 @@ public class CheckinLayer : LobbyEventUI
         GameObject t_ModleObj = null;
         if (rootObj.transform.Find("modle") == null)
         {
-            t_ModleObj = (GameObject)GameObject.Instantiate(heroHeadItem);
+            t_ModleObj = GameObject.Instantiate(heroHeadItem);
             t_ModleObj.transform.name = "modle";
             t_ModleObj.transform.SetParent(rootObj.transform, false);
         }

@@ -474,8 +474,7 @@ public class GameUtils
         {
             return null;
         }
-        Sprite s = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-        return s;
+        return Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
     }
 
     //保存
@@ -606,8 +605,7 @@ public class GameUtils
             // RandomInt includes its upper bound, hence Count - 1. An empty list yields
             // default(T).
             int index = RandomInt(0, list.Count - 1);
-            T obj = list[index];
-            return obj;
+            return list[index];
         }
 
         return default(T);
@@ -619,8 +617,7 @@ public class GameUtils
         {
             // The set records the indices already used and is shared between calls.
             int index = RandomIntNotRepeat(0, list.Count - 1, set);
-            T obj = list[index];
-            return obj;
+            return list[index];
         }
 
         return default(T);

@@ -200,7 +200,7 @@ public class LobbyLayer : LobbyEventUI
             UnityEngine.Object.Destroy(heroCamera.transform.GetChild(0).GetChild(i).gameObject);
         }
 
-        GameObject go = MonoBehaviour.Instantiate(heroFactory.GetHeroByID(heroId)) as GameObject;
+        GameObject go = MonoBehaviour.Instantiate(heroFactory.GetHeroByID(heroId));
         // worldPositionStays false means the saved local pose applies relative to the new parent.
         go.transform.SetParent(heroCamera.transform.GetChild(0).transform, false);
         go.transform.localPosition = defaultHeroLocalPos;

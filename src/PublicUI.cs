@@ -59,7 +59,7 @@ public class PublicUI {
 		if (s_toastPrefab == null)
 			LoadToastPrefab ();
 
-		var inst = GameObject.Instantiate(s_toastPrefab) as GameObject;
+		var inst = GameObject.Instantiate(s_toastPrefab);
 		var uiRoot = GetUIRoot ();
 		inst.transform.SetParent (uiRoot.transform);
 		inst.transform.localScale = new Vector3 (1, 1, 1);
@@ -97,7 +97,7 @@ public class PublicUI {
 				return;
 			}
 
-			s_msgBox = GameObject.Instantiate (msgBoxTemplate) as GameObject;
+			s_msgBox = GameObject.Instantiate (msgBoxTemplate);
 			// false keeps the prefab's local layout instead of its world position.
 			s_msgBox.transform.SetParent (uiRoot.transform, false);
 		}
@@ -146,7 +146,7 @@ public class PublicUI {
 		// Show activates it.
 		Transform holdOnTrans = parent.Find ("HoldOn");
 		if (holdOnTrans == null) {
-			GameObject holdOnInst = GameObject.Instantiate (HoldOnTemplate) as GameObject;
+			GameObject holdOnInst = GameObject.Instantiate (HoldOnTemplate);
 			holdOnTrans = holdOnInst.transform;
 			holdOnTrans.SetParent (parent, false);
 			holdOnInst.name = "HoldOn";

@@ -25,7 +25,7 @@ public class SceneLoader : MonoBehaviour {
 	{
 		if (s_instance == null) {
 			var loaderTemplate = Resources.Load<GameObject> ("prefabs/publicUI/Panel_loading");
-			var loader = GameObject.Instantiate (loaderTemplate) as GameObject;
+			var loader = GameObject.Instantiate (loaderTemplate);
 			loader.transform.SetParent (PublicUI.GetUIRoot ().transform, false);
 			loader.SetActive (true);
 			s_instance = loader.GetComponent<SceneLoader> ();

@@ -100,8 +100,7 @@ public class SpellLayer : LobbyEventUI
     {
         if (index < m_detailList.childCount)
         {
-            var item2 = m_detailList.GetChild(index);
-            return item2.GetComponent<SpellDetailItem>();
+            return m_detailList.GetChild(index).GetComponent<SpellDetailItem>();
         }
 
         var obj = GameObject.Instantiate(m_detailItem.gameObject);
@@ -123,8 +122,7 @@ public class SpellLayer : LobbyEventUI
         // rows and 3 details hide rows 3 and 4.
         for (int i = m_detailList.childCount - 1; i >= details.Count; i--)
         {
-            var item2 = m_detailList.GetChild(i);
-            item2.gameObject.SetActive(false);
+            m_detailList.GetChild(i).gameObject.SetActive(false);
         }
     }
 
@@ -140,8 +138,7 @@ public class SpellLayer : LobbyEventUI
     {
         if (index < m_spellList.childCount)
         {
-            var item2 = m_spellList.GetChild(index);
-            return item2.GetComponent<SpellListItem>();
+            return m_spellList.GetChild(index).GetComponent<SpellListItem>();
         }
 
         var obj = GameObject.Instantiate(m_spellItem.gameObject);
@@ -169,8 +166,7 @@ public class SpellLayer : LobbyEventUI
 
         for (int i = m_spellList.childCount - 1; i >= spells.Count; i--)
         {
-            var item2 = m_spellList.GetChild(i);
-            item2.gameObject.SetActive(false);
+            m_spellList.GetChild(i).gameObject.SetActive(false);
         }
     }
 

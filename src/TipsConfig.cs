@@ -27,8 +27,7 @@ public class TipsConfig
 			Debug.LogError("获取Tips配置文件失败");
 			return; 
 		}
-		string str = file.text;
-		JsonData data = JsonMapper.ToObject(str);
+		JsonData data = JsonMapper.ToObject(file.text);
 		if (data.IsArray)
 		{
 			for (int i = 0; i < data.Count; ++i)

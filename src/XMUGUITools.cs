@@ -22,8 +22,7 @@ public class XMUGUITools
     /// <returns></returns>
     public static SpriteAtlas GetSpriteAtlas(string name)
     {
-        SpriteAtlas atlas = Resources.Load<SpriteAtlas>(sSpriteAtlasPath + name);
-        return atlas;
+        return Resources.Load<SpriteAtlas>(sSpriteAtlasPath + name);
     }
 
     /// <summary>
@@ -73,8 +72,7 @@ public class XMUGUITools
     /// <returns></returns>
     public static Vector3 GetWorldPointInWidget(RectTransform target, Vector3 worldPoint)
     {
-        Vector3 res = target.InverseTransformPoint(worldPoint);
-        return res;
+        return target.InverseTransformPoint(worldPoint);
     }
 
     /// <summary>

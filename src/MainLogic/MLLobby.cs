@@ -386,8 +386,7 @@ namespace MainLogic
         {
             USER_LOGIN_ACK data = new USER_LOGIN_ACK();
             data.Load( pack.bodyBuf );
-            ELobbyResult ret = data.eResult;
-            if (ret == ELobbyResult.ELobbyResult_Success)
+            if (data.eResult == ELobbyResult.ELobbyResult_Success)
             {
                 m_lobbyData.OnLoginSuccess( data );
                 // Check-in data is requested only after a successful login, so the daily check-in
@@ -756,8 +755,7 @@ namespace MainLogic
         /// </summary>
         void CheckConnection()
         {
-            DateTime t = Net.lastAcitveTime;
-            double interval = ( DateTime.Now - t ).TotalSeconds;
+            double interval = ( DateTime.Now - Net.lastAcitveTime ).TotalSeconds;
             if (interval>20)
             {
                 ReqCheckConnection();

@@ -190,8 +190,7 @@ namespace MainLogic
 
 	    public PACK MakePack(EPROTOCOL msg)
 	    {
-	        var pack = Framework.Message.CreateSendPack((uint)msg);
-	        return pack;
+	        return Framework.Message.CreateSendPack((uint)msg);
 	    }
 
 	    public void SendMsg(PACK pack)
@@ -215,14 +214,12 @@ namespace MainLogic
 
 	    public void SendPack(EPROTOCOL msg, IProtoObject obj)
 	    {
-	        var pack = MakePack(msg, obj);
-	        SendMsg(pack);
+	        SendMsg(MakePack(msg, obj));
 	    }
 
 	    public void SendPack(EPROTOCOL msg)
 	    {
-	        var pack = MakePack(msg);
-	        SendMsg(pack);
+	        SendMsg(MakePack(msg));
 	    }
 
 	    #endregion

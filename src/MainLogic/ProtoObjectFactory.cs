@@ -19,8 +19,7 @@ namespace MainLogic
 	{
 	    public override IProtoObject Create()
 	    {
-	        var obj = new T();
-	        return obj;
+	        return new T();
 	    }
 
 	    public override Type GetObjectType()
@@ -43,8 +42,7 @@ namespace MainLogic
 	        IProtoObjectCreator creator = null;
 	        if (!m_creatorSet.TryGetValue(uMsgID, out creator))
 	        {
-	            ProtoObjectCreator<T> newCreator = new ProtoObjectCreator<T>();
-	            m_creatorSet[uMsgID] = newCreator;
+	            m_creatorSet[uMsgID] = new ProtoObjectCreator<T>();
 	        }
 	        else
 	        {
@@ -78,8 +76,7 @@ namespace MainLogic
 	        {
 	            if (creator != null)
 	            {
-	                var obj = creator.Create();
-	                return obj;
+	                return creator.Create();
 	            }
 	        }
 	        return null;
