@@ -587,9 +587,9 @@ namespace CyveNex
                     }
                 }
 
-                // Receive with an out SocketError reports errors without throwing; any non-Success
-                // code is treated as a disconnect.
-                if (socketOpError != SocketError.Success)
+                // Receive with an out SocketError reports errors without throwing; any code but Success
+                // and WouldBlock (the second read after a wrap finding nothing more) is a disconnect.
+                if (socketOpError != SocketError.Success && socketOpError != SocketError.WouldBlock)
                 {
                     NetDebuger.LogWarning(socketOpError.ToString());
                     if (OnConnectCallBack != null)
@@ -602,6 +602,12 @@ namespace CyveNex
 						OnConnectCallBack(cs);
                     } 
                     NetDebuger.LogWarning("Disconnect from server, errorCode:" + socketOpError);
+                    Disconnect();
+                }
+                // The socket polled readable, so a read of zero bytes with room to spare means the
+                // server closed the connection.
+                else if (iRecvLen == 0 && iCanRecv > 0 && socketOpError == SocketError.Success)
+                {
                     Disconnect();
                 }
             }
@@ -743,7 +749,8 @@ namespace CyveNex
             {
                 ProcessRecv();
             }
-            if (IsNeedSendData() == true)
+            // ProcessRecv may have disconnected and dropped the socket.
+            if (IsNeedSendData() == true && m_Socket != null)
             {
                 if (m_Socket.Poll(0, SelectMode.SelectWrite) == true)
                 {
@@ -778,6 +785,7 @@ namespace CyveNex
                 NETManager.instance.TickArray -= CheckConnectOp;
                 m_lookupDNS = LookupDNS.Empty;
                 m_state = Connect_Fail;
+                ProcConnectFaile("dns faile");
                 return;
             }
             else if (m_lookupDNS == LookupDNS.Ok)
@@ -806,6 +814,11 @@ namespace CyveNex
                     {
                         Init();
                         m_lastActiviTime = System.DateTime.Now;
+                    }
+                    else
+                    {
+                        // A refused or timed-out connect ends the attempt, so a new ConnectServer is accepted.
+                        m_state = Connect_Fail;
                     }
                     if (OnConnectCallBack != null)
                     {

@@ -92,6 +92,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void AServerThatGoesAwayIsNoticedWithoutASendAndTheLobbyRetriesThenShowsTheErrorBox()
+        {
+            var gone = new ServerFixture();
+            try
+            {
+                Online.ReturningPlayer(gone, "lobby-gone");
+                gone.Server.Stop();
+                Assert.True(Player.WaitUntil(() => Player.Log.Exists(l => l.Contains("尝试自动重连")), 5), "the closed connection went unnoticed");
+                Assert.True(Player.WaitUntil(() => Player.Exists("UIRoot/MessageBox(Clone)"), 30));
+                Assert.Equal("Can't reach the server. Check the network and try again.", Scene.Text("UIRoot/MessageBox(Clone)/Text"));
+            }
+            finally { gone.Dispose(); }
+        }
+
+        [Fact]
         public void PausedDeliveryKeepsTheServersAnswersUntilItResumes()
         {
             Online.ReturningPlayer(f, "lobby-pause");

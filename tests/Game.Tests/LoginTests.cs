@@ -8,12 +8,14 @@ namespace Game.Tests
     {
         const string Login = "UIRoot/Panel_login";
 
-        [Fact]
-        public void LoginToAPortWhereNothingListensEndsInTheConnectionErrorBox()
+        [Theory]
+        [InlineData("127.0.0.1")]
+        [InlineData("nosuchhost.invalid")]
+        public void LoginToAnAddressWhereNothingAnswersEndsInTheConnectionErrorBox(string host)
         {
             Scene.Start("LobbyScene", pace: 0.05);
             Assert.True(Player.Exists(Login + "/Button_login"));
-            Player.Type(Login + "/DebugUI/InputField_serverHost", "127.0.0.1");
+            Player.Type(Login + "/DebugUI/InputField_serverHost", host);
             Player.Type(Login + "/DebugUI/InputField_serverPort", "1");
             Player.Click(Login + "/Button_login");
             Player.Wait(1);
