@@ -70,7 +70,8 @@ public class HeroInfo : MonoBehaviour
 
     void OnDestroy()
     {
-        RemoveAllEvent();
+        MLFramework.Game.RemoveEvent(EventName.SHOW_HERODATA, Show);
+        MLFramework.Game.RemoveEvent(EventName.HIDE_HERODATA, Hide);
     }
 
     void ListenEvent()

@@ -54,7 +54,8 @@ public class KillBroad : MonoBehaviour
 
     void OnDestroy()
     {
-        RemoveAllEvent();
+        MLFramework.Game.RemoveEvent("GC_USER_KILL_BRO_P", GC_USER_KILL_BRO_P);
+        MLFramework.Game.RemoveEvent("GC_ROUND_DATA_P", GC_ROUND_DATA_P);
     }
 
     #endregion

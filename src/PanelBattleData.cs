@@ -61,7 +61,8 @@ public class PanelBattleData : MonoBehaviour
 
     void OnDestroy()
     {
-        RemoveAllEvent();
+        MLFramework.Game.RemoveEvent(EventName.SHOW_ROUNDDATA, Show);
+        MLFramework.Game.RemoveEvent("GC_HERO_ROUND_RANK_DATA_P", GC_HERO_ROUND_RANK_DATA_P);
     }
 
     #endregion

@@ -104,8 +104,7 @@ public class PanelGame : MonoBehaviour {
     }
 
     void OnDestroy() {
-        // RemoveAllEvent clears every listener on the shared game, including ones registered by
-        // other panels.
-        RemoveAllEvent();
+        MLFramework.Game.RemoveEvent(EventName.SHOW_GAMEBTNS, ShowBtnAnim);
+        MLFramework.Game.RemoveEvent(EventName.HIDE_GAMEBTNS, Hide);
     }
 }

@@ -41,7 +41,7 @@ public class PanelSkills : MonoBehaviour {
     }
 
     void OnDestroy() {
-        RemoveAllEvent();
+        MLFramework.Game.RemoveEvent(EventName.SHOW_SKILLINFO, Show);
     }
 
     void Init() {
