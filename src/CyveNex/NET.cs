@@ -587,8 +587,9 @@ namespace CyveNex
                     }
                 }
 
-                // Receive with an out SocketError reports errors without throwing; any code but Success
-                // and WouldBlock (the second read after a wrap finding nothing more) is a disconnect.
+                // Receive with an out SocketError reports errors without throwing; any code but
+                // Success and WouldBlock (the second read after a wrap finding nothing more) is a
+                // disconnect.
                 if (socketOpError != SocketError.Success && socketOpError != SocketError.WouldBlock)
                 {
                     NetDebuger.LogWarning(socketOpError.ToString());
@@ -817,7 +818,8 @@ namespace CyveNex
                     }
                     else
                     {
-                        // A refused or timed-out connect ends the attempt, so a new ConnectServer is accepted.
+                        // A refused or timed-out connect ends the attempt, so a new ConnectServer
+                        // is accepted.
                         m_state = Connect_Fail;
                     }
                     if (OnConnectCallBack != null)
